@@ -73,6 +73,10 @@ namespace PrintScreen
             m_strFileNames.Clear();
         }
         public int FileCount { get { return m_strFileNames.Count; } }
+        public string GetFileName(int index)
+        {
+            throw new NotImplementedException("issue 6");
+        }
     }
 
     #endregion
@@ -200,6 +204,14 @@ namespace PrintScreen
             }
         }
         #endregion
+
+        /// <summary>
+        /// Takes the item's place in its menu and raises handler on this item's Click.
+        /// </summary>
+        public void Replace(MenuStrip menu, ToolStripMenuItem item, EventHandler handler)
+        {
+            throw new NotImplementedException("issue 6");
+        }
 
         #region Restore
 

@@ -203,7 +203,7 @@ namespace App.Licensing
 
         /// <summary>
         /// Builds the window text from the saved path, falling back to Caption and then to
-        /// "Untitled", keeps only the file name, and shortens it with ScreenHost.Abbreviate to 15.
+        /// "Untitled", keeps only the file name, and shortens it with MainForm.Abbreviate to 15.
         /// For example, a dirty MDI child saved at C:\img\a.png shows "a.png*", and a stand-alone
         /// form shows "&lt;ProductName&gt; - [a.png*]".
         /// </summary>
@@ -215,7 +215,7 @@ namespace App.Licensing
 
             string sDirty = mbDirty ? "*" : "";
             string sFilename = sCaption == "" ? "Untitled" : Path.GetFileName(sCaption);
-            sFilename = ScreenHost.Abbreviate(sFilename, 15);
+            sFilename = MainForm.Abbreviate(sFilename, 15);
             if (IsMdiChild)
                 this.Text = string.Format("{0}{1}", sFilename, sDirty);
             else this.Text = string.Format("{0} - [{1}{2}]", Application.ProductName, sFilename, sDirty);

@@ -11,7 +11,7 @@ namespace App.Licensing
 {
 	internal static class Program
 	{
-		public static ScreenHost Host;
+		public static MainForm Host;
 
 		public static AppContext Context;
 

@@ -224,7 +224,7 @@ namespace App.Licensing
         /// </summary>
         private void contextMenuPrintAll_Click(object sender, EventArgs e)
         {
-            Program.Preferences.setPageSetup(Settings.Default.AutoFitToPage);
+            Program.Preferences.SetFitToPage(Settings.Default.AutoFitToPage);
             Program.Preferences.DefaultPageSettings = Program.PageSetup;
             PrintDialog dialog = new PrintDialog();
             int num = 0;
@@ -241,7 +241,7 @@ namespace App.Licensing
                             return;
                         }
                     }
-                    Program.Preferences.print_Image(image.Picture);
+                    Program.Preferences.SetImage(image.Picture);
                     Program.Preferences.Print();
                 }
             }
@@ -829,7 +829,7 @@ namespace App.Licensing
         /// </summary>
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Program.Preferences.setPageSetup(Settings.Default.AutoFitToPage);
+            Program.Preferences.SetFitToPage(Settings.Default.AutoFitToPage);
             Program.Preferences.DefaultPageSettings = Program.PageSetup;
             PrintDialog dialog = new PrintDialog();
             int num = 0;
@@ -846,7 +846,7 @@ namespace App.Licensing
                             break;
                         }
                     }
-                    Program.Preferences.print_Image(image.Picture);
+                    Program.Preferences.SetImage(image.Picture);
                     Program.Preferences.Print();
                 }
             }
