@@ -210,7 +210,16 @@ namespace PrintScreen
         /// </summary>
         public void Replace(MenuStrip menu, ToolStripMenuItem item, EventHandler handler)
         {
-            throw new NotImplementedException("issue 6");
+            m_pReplacedItem = item;
+            m_pReplacedClickEventHandler = handler;
+            Text = item.Text;
+            Name = item.Name;
+            MergeAction = item.MergeAction;
+            MergeIndex = item.MergeIndex;
+            Click += handler;
+            ToolStripItemCollection items = item.Owner.Items;
+            items.Insert(items.IndexOf(item), this);
+            items.Remove(item);
         }
 
         #region Restore
