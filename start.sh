@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Starts the program, building it first when needed: ./start.sh [image]
+# It runs on the current display, or on an Xvfb of its own when there is none.
+set -e
+here="$(cd "$(dirname "$0")" && pwd)"
+out="$here/002_App/bin/Debug/net48"
+[ -f "$out/App.exe" ] || dotnet build "$here/PrintScreen.sln" -nologo -v q
+if [ -z "$DISPLAY" ]; then
+    Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 &
+    export DISPLAY=:99
+    sleep 1
+fi
+exec mono "$out/App.exe" "$@"
