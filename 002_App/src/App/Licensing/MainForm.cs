@@ -242,7 +242,8 @@ namespace App.Licensing
 
         private void OnOptionsClick(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 8");
+            using (OptionsForm dialog = new OptionsForm())
+                dialog.ShowDialog(this);
         }
 
         private void OnCheckForUpdatesClick(object sender, EventArgs e)

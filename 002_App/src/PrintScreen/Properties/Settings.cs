@@ -37,6 +37,48 @@ namespace PrintScreen.Properties
             set { this["AutoFitToPage"] = value; }
         }
 
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool AutoPrint
+        {
+            get { return (bool)this["AutoPrint"]; }
+            set { this["AutoPrint"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool DisplayPrint
+        {
+            get { return (bool)this["DisplayPrint"]; }
+            set { this["DisplayPrint"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool PromptToSave
+        {
+            get { return (bool)this["PromptToSave"]; }
+            set { this["PromptToSave"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("True")]
+        public bool LaunchOnStart
+        {
+            get { return (bool)this["LaunchOnStart"]; }
+            set { this["LaunchOnStart"] = value; }
+        }
+
+        [UserScopedSetting]
+        public string DefaultImageFolder
+        {
+            get { return (string)this["DefaultImageFolder"]; }
+            set { this["DefaultImageFolder"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("True")]
+        public bool AutoUpdate
+        {
+            get { return (bool)this["AutoUpdate"]; }
+            set { this["AutoUpdate"] = value; }
+        }
+
         /// <summary>Filter index of the last Save As format.</summary>
         [UserScopedSetting, DefaultSettingValue("1")]
         public int FileFormat
