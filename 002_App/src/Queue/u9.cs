@@ -102,8 +102,8 @@ namespace App.Events
         /// </summary>
         void AddFile([MarshalAs(UnmanagedType.LPWStr)] string remoteUrl, [MarshalAs(UnmanagedType.LPWStr)] string localName);
         void GetFiles([MarshalAs(UnmanagedType.Interface)] out App.ComInterop.IJobCollection files);
-        void Resume();
         void Suspend();
+        void Resume();
         void Cancel();
         void Complete();
         void GetJobId(out Guid jobId);

@@ -73,6 +73,13 @@ namespace App.Licensing {
 			}
 		}
 
+		/// <summary>
+		/// Closes the file, so that a later instance can open it again.
+		/// </summary>
+		public void Close() {
+			s.Close();
+		}
+
 		void open() {
 			s = new FileStream(statusPath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
 			u = (UpdateStatus) xs.Deserialize(s);
