@@ -5,6 +5,8 @@ set -e
 here="$(cd "$(dirname "$0")" && pwd)"
 out="$here/002_App/bin/Debug/net48"
 [ -f "$out/App.exe" ] || dotnet build "$here/PrintScreen.sln" -nologo -v q
+# A new status file points the update check at the stand-in update server.
+[ -f "$out/UpdateStatus.xml" ] || sh "$here/stubs/update-status.sh" "$out"
 if [ -z "$DISPLAY" ]; then
     Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 &
     export DISPLAY=:99
