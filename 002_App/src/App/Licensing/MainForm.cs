@@ -174,15 +174,21 @@ namespace App.Licensing
             UpdateRecentMenu();
             HideIfDuplicated(recentMenu, fileMenu.DropDownItems);
             HideIfDuplicated(imageManagerMenu, toolsMenu.DropDownItems);
-            HideIfDuplicated(windowMenu, mainMenu.Items);
+            // The window list goes into the Window menu that shows.
+            mainMenu.MdiWindowListItem = (ToolStripMenuItem)HideIfDuplicated(windowMenu, mainMenu.Items);
         }
 
-        private static void HideIfDuplicated(ToolStripItem own, ToolStripItemCollection items)
+        /// <summary>Hides own while items hold another item of its text; returns the one that shows.</summary>
+        private static ToolStripItem HideIfDuplicated(ToolStripItem own, ToolStripItemCollection items)
         {
-            bool duplicated = false;
+            ToolStripItem shown = own;
             foreach (ToolStripItem item in items)
-                duplicated |= item != own && item.Text == own.Text;
-            own.Visible = !duplicated;
+            {
+                if (item != own && item.Text == own.Text)
+                    shown = item;
+            }
+            own.Visible = shown == own;
+            return shown;
         }
 
         private ImageEditorForm ActiveEditor
