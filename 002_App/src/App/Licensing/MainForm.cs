@@ -76,8 +76,22 @@ namespace App.Licensing
             UpdateRecentMenu();
         }
 
-        /// <summary>Opens the file in a new editor window; false when it cannot be read.</summary>
+        /// <summary>
+        /// Opens the file in a new editor window; false when it cannot be read. The image manager
+        /// takes cell n to be MdiChildren[n], so it must stay the last MDI child: an open manager is
+        /// closed before the editor joins and opened again after it, with the new picture last.
+        /// </summary>
         public bool OpenDocument(string path)
+        {
+            if (imageManager == null)
+                return OpenEditor(path);
+            imageManager.Close();
+            bool opened = OpenEditor(path);
+            ToggleImageManager(this, EventArgs.Empty);
+            return opened;
+        }
+
+        private bool OpenEditor(string path)
         {
             ImageEditorForm editor = new ImageEditorForm();
             editor.MdiParent = this;
@@ -175,6 +189,7 @@ namespace App.Licensing
             HideIfDuplicated(recentMenu, fileMenu.DropDownItems);
             HideIfDuplicated(imageManagerMenu, toolsMenu.DropDownItems);
             HideIfDuplicated(windowMenu, mainMenu.Items);
+            CheckImageManagerItems(imageManager != null);
         }
 
         private static void HideIfDuplicated(ToolStripItem own, ToolStripItemCollection items)
@@ -225,12 +240,26 @@ namespace App.Licensing
             imageManager.WindowState = FormWindowState.Maximized;
             imageManager.Show();
             imageManager.RefreshFromChildren();
-            imageManagerMenu.Checked = true;
+            CheckImageManagerItems(true);
         }
 
         public void UncheckImageManagerButton()
         {
-            imageManagerMenu.Checked = false;
+            CheckImageManagerItems(false);
+        }
+
+        /// <summary>
+        /// Checks or unchecks every Session Image-Manager item on the Tools menu: this window's
+        /// and the one an active child merges in, which is the one shown.
+        /// </summary>
+        private void CheckImageManagerItems(bool check)
+        {
+            foreach (ToolStripItem item in toolsMenu.DropDownItems)
+            {
+                ToolStripMenuItem menu = item as ToolStripMenuItem;
+                if (menu != null && menu.Text == imageManagerMenu.Text)
+                    menu.Checked = check;
+            }
         }
 
         /// <summary>Adds a newly shown picture to the image manager when it is open.</summary>

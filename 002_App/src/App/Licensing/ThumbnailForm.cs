@@ -317,6 +317,7 @@ namespace App.Licensing
             if (str == str2)
             {
                 this.selectedCells.Clear();
+                this.Invalidate();
             }
         }
 
