@@ -1,5 +1,5 @@
 /*
- * Declares native entry points and helpers that build, walk and tear down the 8-byte native
+ * Declares native entry points and helpers that build, walk and tear down the two-pointer native
  * controller used by SendToMenuItem. ConstructSendToMenu fills its two pointer slots from the
  * shell, DeleteSendToMenu releases it, and NextPidl steps through a packed shell item ID list.
  */
@@ -16,8 +16,8 @@ internal partial class Module1
 	public static extern unsafe void delete(void* p0);
 
 	/// <summary>
-	/// Native allocator paired with delete; SendToMenuItem requests 8 bytes, enough for two 4-byte
-	/// pointers.
+	/// Native allocator paired with delete; SendToMenuItem requests two pointers' worth of bytes
+	/// (8 in a 32-bit process, 16 in a 64-bit one).
 	/// </summary>
 	[DllImport("msvcrt.dll", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -59,17 +59,17 @@ internal partial class Module1
 
 	internal static unsafe PrintScreen.CSendToMenu* ConstructSendToMenu(PrintScreen.CSendToMenu* pMenu, PrintScreen.SendToMenuItem pParent)
 	{
-		// Offset 4 holds the shell allocator and offset 0 the desktop folder, a layout that
-		// assumes 4-byte pointers. A failed HRESULT, which is negative, zeroes its slot so later
-		// code sees null instead of leftover memory.
-		PrintScreen.CSendToMenu* ptr = (PrintScreen.CSendToMenu*)((nint)pMenu + 4);
+		// Offset 0 holds the desktop folder and the next pointer-sized slot the shell allocator.
+		// A failed HRESULT, which is negative, zeroes its slot so later code sees null instead of
+		// leftover memory.
+		PrintScreen.CSendToMenu* ptr = (PrintScreen.CSendToMenu*)((nint)pMenu + sizeof(nint));
 		if (SHGetMalloc((IMalloc**)ptr) < 0)
 		{
-			*(int*)ptr = 0;
+			*(nint*)ptr = 0;
 		}
 		if (SHGetDesktopFolder((IShellFolder**)pMenu) < 0)
 		{
-			*(int*)pMenu = 0;
+			*(nint*)pMenu = 0;
 		}
 		bs(pMenu, pParent);
 		return pMenu;

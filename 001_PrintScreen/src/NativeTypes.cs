@@ -36,6 +36,42 @@ public unsafe struct IMalloc
     public void** lpVtbl;
 }
 
+public unsafe struct IEnumIDList
+{
+    public void** lpVtbl;
+}
+
+public unsafe struct IDropTarget
+{
+    public void** lpVtbl;
+}
+
+public unsafe struct IDataObject
+{
+    public void** lpVtbl;
+}
+
+/// <summary>A display name as IShellFolder.GetDisplayNameOf returns it; uType says which member holds it.</summary>
+public unsafe struct _STRRET
+{
+    public uint uType;
+    public _STRRET_NAME u;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe struct _STRRET_NAME
+{
+    [FieldOffset(0)] public char* pOleStr;
+    [FieldOffset(0)] public uint uOffset;
+    [FieldOffset(0)] public fixed sbyte cStr[260];
+}
+
+public struct _POINTL
+{
+    public int x;
+    public int y;
+}
+
 namespace PrintScreen
 {
     /// <summary>

@@ -75,7 +75,7 @@ namespace PrintScreen
         public int FileCount { get { return m_strFileNames.Count; } }
         public string GetFileName(int index)
         {
-            throw new NotImplementedException("issue 6");
+            return (string)m_strFileNames[index];
         }
     }
 
@@ -115,8 +115,8 @@ namespace PrintScreen
             m_pItems = new ArrayList();
 
             // Создаем контроллер
-            CSendToMenu* pSTM = (CSendToMenu*)Module1.@new(8);
-            // ConstructSendToMenu fills the 8-byte block; if it throws, the block is freed here
+            CSendToMenu* pSTM = (CSendToMenu*)Module1.@new((uint)(2 * IntPtr.Size));
+            // ConstructSendToMenu fills the two-pointer block; if it throws, the block is freed here
             // before the exception propagates, so the allocation is not lost. A null allocation
             // leaves m_pWrap null.
             try
@@ -201,6 +201,9 @@ namespace PrintScreen
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
+                m_bEnableBitmap = value;
+                foreach (ToolStripItem pMenuItem in DropDownItems)
+                    pMenuItem.Image = value ? ((CSendToMenuItem)m_pItems[pMenuItem.MergeIndex]).m_pbmpNormal : null;
             }
         }
         #endregion
@@ -230,7 +233,36 @@ namespace PrintScreen
         /// </summary>
         public void Restore()
         {
+            if (m_pReplacedItem == null)
+                return;
+            if (Owner != null)
+            {
+                ToolStripItemCollection items = Owner.Items;
+                items.Insert(items.IndexOf(this), m_pReplacedItem);
+                items.Remove(this);
+            }
+            Click -= m_pReplacedClickEventHandler;
+            m_pReplacedItem = null;
+            m_pReplacedClickEventHandler = null;
+        }
 
+        #endregion
+
+        #region Dispose
+
+        /// <summary>
+        /// Frees the entries' item ID lists and then the controller.
+        /// </summary>
+        protected override unsafe void Dispose(bool disposing)
+        {
+            if (m_pWrap != null)
+            {
+                foreach (CSendToMenuItem pSTMItem in m_pItems)
+                    Module1.ShellFree(m_pWrap, pSTMItem.m_pidl);
+                Module1.DeleteSendToMenu(m_pWrap, 1);
+                m_pWrap = null;
+            }
+            base.Dispose(disposing);
         }
 
         #endregion
