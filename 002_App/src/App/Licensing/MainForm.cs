@@ -106,9 +106,45 @@ namespace App.Licensing
             }
         }
 
+        /// <summary>
+        /// Opens an empty editor in capture mode: it holds the mouse, so moving the pointer
+        /// highlights windows and a click or a right-drag captures. This window is minimized
+        /// meanwhile (off Windows moved off the screen), and an open image manager is closed; the
+        /// editor's UpdateForm restores both.
+        /// </summary>
         private void OnNewCaptureClick(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 3");
+            ImageEditorForm editor = new ImageEditorForm();
+            editor.MdiParent = this;
+            editor.SavedWindowState = WindowState;
+            if (imageManager != null)
+            {
+                imageManager.Close();
+                ChildWasOpen = true;
+            }
+            editor.Show();
+            IsMinimizing = true;
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                WindowState = FormWindowState.Minimized;
+            }
+            else
+            {
+                // X ends a pointer grab once its window is unmapped, as a window manager does to a
+                // minimized window. So this window only moves off the screen, where Windows keeps
+                // minimized windows, and comes back, repainted, once the capture has let go.
+                Point location = Location;
+                Location = new Point(-32000, -32000);
+                EventHandler restore = null;
+                restore = delegate
+                {
+                    editor.MouseCaptureChanged -= restore;
+                    BeginInvoke((MethodInvoker)delegate { Location = location; });
+                };
+                editor.MouseCaptureChanged += restore;
+            }
+            // Taken after the menu's own click handling, which releases the mouse under Mono.
+            BeginInvoke((MethodInvoker)delegate { editor.Capture = true; });
         }
 
         public void ValidateDrop(object sender, DragEventArgs e)
