@@ -63,6 +63,19 @@ namespace App.Tests
         }
 
         [Fact]
+        public void LandscapePreviewTurnsThePageOntoMonosPortraitImage()
+        {
+            TiledPrintDocument document = new TiledPrintDocument();
+            document.DefaultPageSettings.Landscape = true;
+            PaperSize paper = document.DefaultPageSettings.PaperSize;
+            var margins = document.DefaultPageSettings.Margins;
+            Bitmap page = Assert.Single(Preview(document, false, paper.Height - margins.Left - margins.Right, 100));
+            Assert.Equal(paper.Width, page.Width);
+            // The picture's left end, turned a quarter to the left, sits at the bottom of the image.
+            Assert.Equal(Color.Red.ToArgb(), page.GetPixel(margins.Top + 3, paper.Height - margins.Left - 3).ToArgb());
+        }
+
+        [Fact]
         public void ActualSizeTilesCoverThePictureOnceLeftToRightThenDown()
         {
             Recorder document = new Recorder();

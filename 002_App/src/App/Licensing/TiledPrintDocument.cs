@@ -55,6 +55,14 @@ namespace App.Licensing
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
+            // Mono's preview draws each page on a portrait image even when the page is landscape
+            // (its printer output is landscape), so there a landscape page is shown turned a
+            // quarter to the left to keep all of it.
+            if (PrintController.IsPreview && e.PageSettings.Landscape && e.PageBounds.Width < e.PageBounds.Height)
+            {
+                e.Graphics.TranslateTransform(0, e.PageBounds.Height);
+                e.Graphics.RotateTransform(-90);
+            }
             Rectangle margins = e.MarginBounds;
             Rectangle part;
             if (mFitToPage)
