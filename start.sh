@@ -7,6 +7,8 @@ out="$here/002_App/bin/Debug/net48"
 [ -f "$out/App.exe" ] || dotnet build "$here/PrintScreen.sln" -nologo -v q
 # A new status file points the update check at the stand-in update server.
 [ -f "$out/UpdateStatus.xml" ] || sh "$here/stubs/update-status.sh" "$out"
+# The printer stand-in: CUPS with its PDF printer (needs root the first time).
+sh "$here/stubs/printer.sh" || echo "start.sh: no printer stand-in; printing will find no printer" >&2
 if [ -z "$DISPLAY" ]; then
     Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 &
     export DISPLAY=:99

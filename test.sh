@@ -5,6 +5,7 @@ set -e
 here="$(cd "$(dirname "$0")" && pwd)"
 cd "$here"
 dotnet build PrintScreen.sln -nologo -v q
+sh stubs/printer.sh
 display=:97
 Xvfb $display -screen 0 1280x1024x24 >/dev/null 2>&1 &
 xvfb=$!
