@@ -219,6 +219,10 @@ namespace App.Licensing
             if (IsMdiChild)
                 this.Text = string.Format("{0}{1}", sFilename, sDirty);
             else this.Text = string.Format("{0} - [{1}{2}]", Application.ProductName, sFilename, sDirty);
+            // Mono does not repaint an MDI child's caption when its text changes; setting the
+            // border style again repaints it.
+            if (IsMdiChild && IsHandleCreated && Type.GetType("Mono.Runtime") != null)
+                this.FormBorderStyle = this.FormBorderStyle;
         }
 
         private Image mImg = null;
@@ -946,6 +950,9 @@ namespace App.Licensing
         public void OnRotate90Click(object  sender, EventArgs e)
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+            // libgdiplus frees the pixels of a 24-bit bitmap it has drawn twice when turning it;
+            // a fresh copy of the same format turns safely.
+            mImg = ((Bitmap)mImg).Clone(new Rectangle(Point.Empty, mImg.Size), mImg.PixelFormat);
             // A 90° turn swaps width and height, so the crop frame's size is swapped and the
             // scroll area is recomputed to match.
             mImg.RotateFlip(System.Drawing.RotateFlipType.Rotate90FlipNone);
@@ -1112,6 +1119,27 @@ namespace App.Licensing
         public void OnColor16BitClick(object  sender, EventArgs e)
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // libgdiplus can neither draw into nor show a 16-bit bitmap: there the picture
+                // stays 24-bit with each colour cut to the 5, 6 and 5 bits a 16-bit pixel holds.
+                Bitmap b = new Bitmap(mImg.Width, mImg.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                Graphics g = Graphics.FromImage(b);
+                g.DrawImage(mImg, new Rectangle(0, 0, mImg.Width, mImg.Height),  0, 0, mImg.Width,mImg.Height, GraphicsUnit.Pixel);
+                g.Dispose();
+                BitmapData data = b.LockBits(new Rectangle(0, 0, b.Width, b.Height), ImageLockMode.ReadWrite, b.PixelFormat);
+                byte[] bytes = new byte[data.Stride * data.Height];
+                System.Runtime.InteropServices.Marshal.Copy(data.Scan0, bytes, 0, bytes.Length);
+                for (int i = 0; i < bytes.Length; i++)
+                    bytes[i] &= (byte)(i % data.Stride % 3 == 1 ? 0xFC : 0xF8);
+                System.Runtime.InteropServices.Marshal.Copy(bytes, 0, data.Scan0, bytes.Length);
+                b.UnlockBits(data);
+                mImg.Dispose();
+                mImg = b;
+                Invalidate();
+                this.Cursor = System.Windows.Forms.Cursors.Default;
+                return;
+            }
             // Converts by drawing into a new RGB565 bitmap with GDI+ rather than the external
             // tool; the old image is disposed only after it has been drawn.
             if (mImg.PixelFormat != System.Drawing.Imaging.PixelFormat.Format16bppRgb565)
