@@ -52,12 +52,15 @@ namespace App.Tests
         }
 
         [Fact]
-        public void FlipsMirrorThePicture()
+        public void FlipsMirrorTheDrawnPictureInPlace()
         {
             Bitmap b = new Bitmap(2, 2);
             b.SetPixel(0, 0, Color.Red);
+            using (Graphics g = Graphics.FromImage(new Bitmap(4, 4)))
+                g.DrawImage(b, 0, 0);
             Editor editor = Open(b);
             editor.OnFlipHorizontalClick(null, null);
+            Assert.Same(b, editor.Picture);
             Assert.Equal(Color.Red.ToArgb(), ((Bitmap)editor.Picture).GetPixel(1, 0).ToArgb());
             editor.OnFlipVerticalClick(null, null);
             Assert.Equal(Color.Red.ToArgb(), ((Bitmap)editor.Picture).GetPixel(1, 1).ToArgb());

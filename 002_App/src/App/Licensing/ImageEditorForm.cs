@@ -933,7 +933,7 @@ namespace App.Licensing
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             // RotateFlip changes the current image in place, and its size is unchanged, so the
             // frame and scroll area stay valid.
-            mImg.RotateFlip(System.Drawing.RotateFlipType.RotateNoneFlipX);
+            RotateFlipPicture(System.Drawing.RotateFlipType.RotateNoneFlipX);
             Invalidate();
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }
@@ -942,20 +942,43 @@ namespace App.Licensing
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             // Rotating 180° and then mirroring horizontally yields a top-to-bottom flip.
-            mImg.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);
+            RotateFlipPicture(System.Drawing.RotateFlipType.Rotate180FlipX);
             Invalidate();
             this.Cursor = System.Windows.Forms.Cursors.Default;
+        }
+
+        /// <summary>
+        /// Turns a fresh copy of the picture: libgdiplus ignores RotateFlip on a bitmap it has
+        /// drawn, and can free a drawn 24-bit bitmap's pixels twice. A copy of the same size goes
+        /// back into the picture's own pixels, so the image manager, which shows the same bitmap,
+        /// sees the flip; a turned copy replaces the picture.
+        /// </summary>
+        private void RotateFlipPicture(System.Drawing.RotateFlipType type)
+        {
+            Rectangle rect = new Rectangle(Point.Empty, mImg.Size);
+            Bitmap copy = ((Bitmap)mImg).Clone(rect, mImg.PixelFormat);
+            copy.RotateFlip(type);
+            if (copy.Size != mImg.Size)
+            {
+                mImg = copy;
+                return;
+            }
+            BitmapData source = copy.LockBits(rect, ImageLockMode.ReadOnly, copy.PixelFormat);
+            BitmapData target = ((Bitmap)mImg).LockBits(rect, ImageLockMode.WriteOnly, copy.PixelFormat);
+            byte[] bytes = new byte[source.Stride * source.Height];
+            System.Runtime.InteropServices.Marshal.Copy(source.Scan0, bytes, 0, bytes.Length);
+            System.Runtime.InteropServices.Marshal.Copy(bytes, 0, target.Scan0, bytes.Length);
+            ((Bitmap)mImg).UnlockBits(target);
+            copy.UnlockBits(source);
+            copy.Dispose();
         }
 
         public void OnRotate90Click(object  sender, EventArgs e)
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-            // libgdiplus frees the pixels of a 24-bit bitmap it has drawn twice when turning it;
-            // a fresh copy of the same format turns safely.
-            mImg = ((Bitmap)mImg).Clone(new Rectangle(Point.Empty, mImg.Size), mImg.PixelFormat);
             // A 90° turn swaps width and height, so the crop frame's size is swapped and the
             // scroll area is recomputed to match.
-            mImg.RotateFlip(System.Drawing.RotateFlipType.Rotate90FlipNone);
+            RotateFlipPicture(System.Drawing.RotateFlipType.Rotate90FlipNone);
             int nTemp = imageView.FrameRect.Width;
             imageView.FrameRect.Width = imageView.FrameRect.Height;
             imageView.FrameRect.Height = nTemp;
