@@ -5,6 +5,7 @@
  * list, drives the drawing tools of the active editor and opens the Session Image-Manager.
  */
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
@@ -221,12 +222,32 @@ namespace App.Licensing
         /// </summary>
         private void HideMergedDuplicates()
         {
+            PlaceInsertedItems(fileMenu.DropDownItems);
             UpdateRecentMenu();
             HideIfDuplicated(recentMenu, fileMenu.DropDownItems);
             HideIfDuplicated(imageManagerMenu, toolsMenu.DropDownItems);
             // The window list goes into the Window menu that shows.
             mainMenu.MdiWindowListItem = (ToolStripMenuItem)HideIfDuplicated(windowMenu, mainMenu.Items);
             CheckImageManagerItems(imageManager != null);
+        }
+
+        /// <summary>
+        /// Puts each item a child inserted at its MergeIndex again. Mono's RevertMerge hands a
+        /// child's items back out of order, so its next merge misplaces them.
+        /// </summary>
+        private static void PlaceInsertedItems(ToolStripItemCollection items)
+        {
+            List<ToolStripItem> inserted = new List<ToolStripItem>();
+            foreach (ToolStripItem item in items)
+            {
+                if (item.MergeAction == MergeAction.Insert && item.MergeIndex >= 0)
+                    inserted.Add(item);
+            }
+            inserted.Sort(delegate(ToolStripItem a, ToolStripItem b) { return a.MergeIndex.CompareTo(b.MergeIndex); });
+            foreach (ToolStripItem item in inserted)
+                items.Remove(item);
+            foreach (ToolStripItem item in inserted)
+                items.Insert(Math.Min(item.MergeIndex, items.Count), item);
         }
 
         /// <summary>Hides own while items hold another item of its text; returns the one that shows.</summary>
