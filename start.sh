@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
-# Starts the program, building it first when needed: ./start.sh [image]
+# Builds the program and starts it: ./start.sh [image]
 # It runs on the current display, or on an Xvfb of its own when there is none.
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
 out="$here/002_App/bin/Debug/net48"
-[ -f "$out/App.exe" ] || dotnet build "$here/PrintScreen.sln" -nologo -v q
+dotnet build "$here/PrintScreen.sln" -nologo -v q
 # A new status file points the update check at the stand-in update server.
 [ -f "$out/UpdateStatus.xml" ] || sh "$here/stubs/update-status.sh" "$out"
 # The printer stand-in: CUPS with its PDF printer (needs root the first time).

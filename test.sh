@@ -6,14 +6,11 @@ here="$(cd "$(dirname "$0")" && pwd)"
 cd "$here"
 dotnet build PrintScreen.sln -nologo -v q
 sh stubs/printer.sh
-display=:97
-Xvfb $display -screen 0 1280x1024x24 >/dev/null 2>&1 &
-xvfb=$!
-trap 'kill $xvfb 2>/dev/null' EXIT
-sleep 1
 scratch="$(mktemp -d)"
+trap 'rm -rf "$scratch"' EXIT
 set +e
-DISPLAY=$display HOME="$scratch" DOTNET_CLI_HOME="$HOME" dotnet test tests/App.Tests/App.Tests.csproj --no-build -nologo 2>&1 | tee "$scratch/test.log"
+HOME="$scratch" DOTNET_CLI_HOME="$HOME" xvfb-run -a -s "-screen 0 1280x1024x24" \
+    dotnet test tests/App.Tests/App.Tests.csproj --no-build -nologo 2>&1 | tee "$scratch/test.log"
 status=${PIPESTATUS[0]}
 set -e
 summary=$(grep -Eo 'Failed: +[0-9]+, Passed: +[0-9]+' "$scratch/test.log" | tail -1)
