@@ -44,6 +44,52 @@ namespace App.Tests
         }
 
         [Fact]
+        public void RecentFilesMenuOpensTheChosenFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "recent.png");
+            using (Bitmap bitmap = new Bitmap(8, 8))
+                bitmap.Save(path);
+            using (MainForm main = new MainForm())
+            {
+                main.AddRecentFile(path);
+                main.UpdateRecentMenu();
+                ToolStripMenuItem recent = Find(((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems, "Recent Files");
+                recent.DropDownItems[0].PerformClick();
+                Assert.Equal("recent.png", Assert.Single(main.MdiChildren).Text);
+            }
+        }
+
+        [Fact]
+        public void WindowMenuTilesTheEditorsVertically()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "tile.png");
+            using (Bitmap bitmap = new Bitmap(8, 8))
+                bitmap.Save(path);
+            using (MainForm main = new MainForm())
+            {
+                main.Show();
+                main.OpenDocument(path);
+                main.OpenDocument(path);
+                Application.DoEvents();
+                ToolStripMenuItem window = Find(main.MainMenuStrip.Items, "&Window");
+                Find(window.DropDownItems, "Tile &Vertically").PerformClick();
+                Form[] editors = main.MdiChildren;
+                Assert.Equal(editors[0].Top, editors[1].Top);
+                Assert.NotEqual(editors[0].Left, editors[1].Left);
+            }
+        }
+
+        private static ToolStripMenuItem Find(ToolStripItemCollection items, string text)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                if (item.Text == text && item.Available)
+                    return (ToolStripMenuItem)item;
+            }
+            return null;
+        }
+
+        [Fact]
         public void SplashCheckBoxTurnsShowSplashOff()
         {
             PrintScreen.Properties.Settings.Default.ShowSplash = true;
