@@ -1354,6 +1354,7 @@ namespace App.Licensing
             this.selectAllToolStripMenuItem.Name = "selectAllToolStripMenuItem";
             this.selectAllToolStripMenuItem.Size = new System.Drawing.Size(128, 22);
             this.selectAllToolStripMenuItem.Text = "Select &All";
+            this.selectAllToolStripMenuItem.Click += new System.EventHandler(this.CMSelectAll_Click);
             // 
             // imageToolStripMenuItem
             // 
