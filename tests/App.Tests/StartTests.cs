@@ -11,9 +11,7 @@ namespace App.Tests
         [Fact]
         public void ImageArgumentOpensInEditorTitledByFileName()
         {
-            string path = Path.Combine(Path.GetTempPath(), "picture.png");
-            using (Bitmap bitmap = new Bitmap(30, 20))
-                bitmap.Save(path);
+            string path = SavePicture("picture.png", 30, 20);
             using (MainForm main = new MainForm())
             {
                 Assert.True(main.OpenDocument(Path.GetFullPath(path)));
@@ -26,9 +24,7 @@ namespace App.Tests
         [Fact]
         public void DroppedFilesOpenAndOnlyFileDropsAreAccepted()
         {
-            string path = Path.Combine(Path.GetTempPath(), "dropped.png");
-            using (Bitmap bitmap = new Bitmap(8, 8))
-                bitmap.Save(path);
+            string path = SavePicture("dropped.png", 8, 8);
             using (MainForm main = new MainForm())
             {
                 DragEventArgs text = new DragEventArgs(new DataObject(DataFormats.Text, "x"), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
@@ -46,9 +42,7 @@ namespace App.Tests
         [Fact]
         public void RecentFilesMenuOpensTheChosenFile()
         {
-            string path = Path.Combine(Path.GetTempPath(), "recent.png");
-            using (Bitmap bitmap = new Bitmap(8, 8))
-                bitmap.Save(path);
+            string path = SavePicture("recent.png", 8, 8);
             using (MainForm main = new MainForm())
             {
                 main.AddRecentFile(path);
@@ -62,9 +56,7 @@ namespace App.Tests
         [Fact]
         public void WindowMenuTilesTheEditorsVertically()
         {
-            string path = Path.Combine(Path.GetTempPath(), "tile.png");
-            using (Bitmap bitmap = new Bitmap(8, 8))
-                bitmap.Save(path);
+            string path = SavePicture("tile.png", 8, 8);
             using (MainForm main = new MainForm())
             {
                 main.Show();
@@ -77,6 +69,14 @@ namespace App.Tests
                 Assert.Equal(editors[0].Top, editors[1].Top);
                 Assert.NotEqual(editors[0].Left, editors[1].Left);
             }
+        }
+
+        private static string SavePicture(string name, int width, int height)
+        {
+            string path = Path.Combine(Path.GetTempPath(), name);
+            using (Bitmap bitmap = new Bitmap(width, height))
+                bitmap.Save(path);
+            return path;
         }
 
         private static ToolStripMenuItem Find(ToolStripItemCollection items, string text)
