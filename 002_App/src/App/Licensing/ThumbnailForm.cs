@@ -978,7 +978,7 @@ namespace App.Licensing
         }
 
         /// <summary>
-        /// Handler of the 16 Colors item; it calls each selected editor's OnColor16BitClick.
+        /// Converts each selected editor's picture to 16 colours, then repaints the grid.
         /// </summary>
         private void color16_Click(object sender, EventArgs e)
         {
@@ -988,7 +988,7 @@ namespace App.Licensing
                 ImageEditorForm image = base.MdiParent.MdiChildren[pictNum] as ImageEditorForm;
                 if (image != null)
                 {
-                    image.OnColor16BitClick(null, null);
+                    image.OnColor16Click(null, null);
                 }
             }
             this.Invalidate();
@@ -1012,7 +1012,7 @@ namespace App.Licensing
         }
 
         /// <summary>
-        /// Handler of the 16-bit High Color item; it calls OnColor16Click, then stores the editor's
+        /// Converts to 16-bit colour, then stores the editor's
         /// Picture back into pictList so the repaint shows the converted image.
         /// </summary>
         private void color16bit_Click(object sender, EventArgs e)
@@ -1023,7 +1023,7 @@ namespace App.Licensing
                 ImageEditorForm image = base.MdiParent.MdiChildren[pictNum] as ImageEditorForm;
                 if (image != null)
                 {
-                    image.OnColor16Click(null, null);
+                    image.OnColor16BitClick(null, null);
                     this.pictList[pictNum] = image.Picture;
                 }
             }
