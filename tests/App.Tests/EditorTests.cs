@@ -145,6 +145,39 @@ namespace App.Tests
         }
 
         [Fact]
+        public void ACropOfAnIndexedPictureGivesTheFrameSize()
+        {
+            Editor editor = Open(new Bitmap(30, 20, PixelFormat.Format8bppIndexed));
+            editor.View.FrameRect.Width = 10;
+            editor.View.FrameRect.Height = 8;
+            editor.Press(editor.View.FrameRect.Right, editor.View.FrameRect.Bottom);
+            Assert.Equal(new Size(10, 8), editor.Picture.Size);
+        }
+
+        /// <summary>Send To saves first, so the file handed over holds the flipped picture.</summary>
+        [Fact]
+        public void AFlipMarksThePictureDirtyAndSendToHandsOverTheFlippedFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "editor-flip-test.png");
+            Bitmap b = new Bitmap(2, 1);
+            b.SetPixel(0, 0, Color.Red);
+            b.Save(path);
+            Editor editor = new Editor();
+            editor.OpenFile(path);
+            editor.OnFlipHorizontalClick(null, null);
+            Assert.True(editor.IsDirty);
+            Assert.Contains("*", editor.Text);
+
+            PrintScreen.SendToClickEventArgs args = new PrintScreen.SendToClickEventArgs();
+            editor.OnSendToClick(null, args);
+            Assert.Equal(path, args.GetFileName(0));
+            Assert.False(editor.IsDirty);
+            using (Bitmap sent = new Bitmap(new MemoryStream(File.ReadAllBytes(path))))
+                Assert.Equal(Color.Red.ToArgb(), sent.GetPixel(1, 0).ToArgb());
+            File.Delete(path);
+        }
+
+        [Fact]
         public void EllipseToolPlacesAShapeToHighlightSelectDragDeselectAndDelete()
         {
             MainForm main = new MainForm();
@@ -180,6 +213,27 @@ namespace App.Tests
             editor.OnRectangleToolClick(null, null);
             editor.Press(editor.ClientSize.Width - 10, 10);
             Assert.Empty(editor.AllShapes);
+            main.Dispose();
+        }
+
+        [Fact]
+        public void AShapeInAScrolledEditorGoesWhereThePointerIsInThePicture()
+        {
+            MainForm main = new MainForm();
+            Editor editor = new Editor();
+            editor.MdiParent = main;
+            editor.Picture = Gradient(600, 600);
+            main.Show();
+            editor.Show();
+            editor.AutoScrollPosition = new Point(0, 300);
+            int scrolled = -editor.AutoScrollPosition.Y;
+            Assert.True(scrolled > 0);
+            editor.OnRectangleToolClick(null, null);
+            editor.Press(20, 30);
+            Shape shape = Assert.Single(editor.AllShapes);
+            Assert.Equal(new Point(20, 30 + scrolled), shape.Location);
+            editor.Hover(40, 50);
+            Assert.True(shape.IsHighlighted);
             main.Dispose();
         }
 

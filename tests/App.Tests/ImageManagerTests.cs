@@ -37,6 +37,46 @@ namespace App.Tests
             }
         }
 
+        private static object Field(ThumbnailForm manager, string name)
+        {
+            return typeof(ThumbnailForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+        }
+
+        [Fact]
+        public void Rotate90ShowsTheTurnedPictureInItsCell()
+        {
+            using (MainForm main = new MainForm())
+            {
+                main.Show();
+                main.OpenDocument(SavePicture(Color.Red));
+                main.ToggleImageManager(null, EventArgs.Empty);
+                ThumbnailForm manager = main.MdiChildren.OfType<ThumbnailForm>().Single();
+                ((ArrayList)Field(manager, "selectedCells")).Add(0);
+                ((ToolStripMenuItem)Field(manager, "rotate90ToolStripMenuItem")).PerformClick();
+                Assert.Equal(new Size(30, 40), ((Image)((IList)Field(manager, "pictList"))[0]).Size);
+            }
+        }
+
+        /// <summary>Ctrl-clicks select cells in any order; Close Selected closes just those.</summary>
+        [Fact]
+        public void CloseSelectedClosesTheSelectedEditorsInAnyOrder()
+        {
+            using (MainForm main = new MainForm())
+            {
+                main.Show();
+                string[] paths = { SavePicture(Color.Red), SavePicture(Color.Green), SavePicture(Color.Blue) };
+                foreach (string path in paths)
+                    main.OpenDocument(path);
+                main.ToggleImageManager(null, EventArgs.Empty);
+                ThumbnailForm manager = main.MdiChildren.OfType<ThumbnailForm>().Single();
+                ((ArrayList)Field(manager, "selectedCells")).AddRange(new[] { 2, 0 });
+                ((ToolStripMenuItem)Field(manager, "contextMenuClose")).PerformClick();
+                Application.DoEvents();
+                ImageEditorForm left = Assert.Single(main.MdiChildren.OfType<ImageEditorForm>());
+                Assert.Equal(paths[1], left.FilePath);
+            }
+        }
+
         /// <summary>The manager's cell n stands for MdiChildren[n], so the new picture must be there.</summary>
         [Fact]
         public void PictureOpenedWhileOpenJoinsTheGridAtItsChildIndex()

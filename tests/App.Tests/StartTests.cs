@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using App.Licensing;
 using Xunit;
@@ -68,6 +71,41 @@ namespace App.Tests
                 Form[] editors = main.MdiChildren;
                 Assert.Equal(editors[0].Top, editors[1].Top);
                 Assert.NotEqual(editors[0].Left, editors[1].Left);
+            }
+        }
+
+        /// <summary>
+        /// Whichever editor is active, File holds one set of merged items and they act on that
+        /// editor; so do the Image menu's shortcut keys.
+        /// </summary>
+        [Fact]
+        public void MergedItemsAndShortcutsActOnTheActiveEditor()
+        {
+            string first = SavePicture("first.png", 30, 20), second = SavePicture("second.png", 30, 20);
+            using (MainForm main = new MainForm())
+            {
+                main.Show();
+                main.OpenDocument(first);
+                main.OpenDocument(second);
+                foreach (int active in new[] { 1, 0, 1 })
+                {
+                    ImageEditorForm editor = (ImageEditorForm)main.MdiChildren[active];
+                    editor.Activate();
+                    Application.DoEvents();
+                    ToolStripItemCollection file = ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems;
+                    foreach (string text in new[] { "&Save", "Save &As...", "&Print...", "Se&nd To", "Recent Files" })
+                        Assert.Single(file.Cast<ToolStripItem>(), item => item.Text == text && item.Available);
+                    File.Delete(first);
+                    File.Delete(second);
+                    Find(file, "&Save").PerformClick();
+                    Assert.Equal(active == 0, File.Exists(first));
+                    Assert.Equal(active == 1, File.Exists(second));
+                }
+                Message key = Message.Create(main.MdiChildren[1].Handle, 0x104, IntPtr.Zero, IntPtr.Zero);
+                typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(main.MdiChildren[1], new object[] { key, Keys.Alt | Keys.Z });
+                Assert.Equal(new Size(30, 20), ((ImageEditorForm)main.MdiChildren[0]).Picture.Size);
+                Assert.Equal(new Size(20, 30), ((ImageEditorForm)main.MdiChildren[1]).Picture.Size);
             }
         }
 

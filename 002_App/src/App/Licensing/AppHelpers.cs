@@ -1,5 +1,6 @@
 /*
- * Small helpers shared by the forms: the error message box and rectangle normalisation.
+ * Small helpers shared by the forms: the error message box, rectangle normalisation and the
+ * shortcut keys of a child window's own menu items.
  */
 using System;
 using System.Drawing;
@@ -22,6 +23,20 @@ namespace App.Licensing
         {
             return Rectangle.FromLTRB(Math.Min(rect.Left, rect.Right), Math.Min(rect.Top, rect.Bottom),
                 Math.Max(rect.Left, rect.Right), Math.Max(rect.Top, rect.Bottom));
+        }
+
+        /// <summary>Clicks the first of items whose shortcut keys are keyData; false when none has them.</summary>
+        public static bool ClickShortcut(Keys keyData, params ToolStripMenuItem[] items)
+        {
+            foreach (ToolStripMenuItem item in items)
+            {
+                if (item.ShortcutKeys == keyData)
+                {
+                    item.PerformClick();
+                    return true;
+                }
+            }
+            return false;
         }
     }
 

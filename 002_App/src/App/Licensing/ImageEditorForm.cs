@@ -648,7 +648,10 @@ namespace App.Licensing
                         imageView.FrameRect.Offset(-imageView.HandleSize, -imageView.HandleSize);
                         int nWidth = imageView.FrameRect.Width;
                         int nHeight = imageView.FrameRect.Height;
-                        Bitmap bmpCrop = new Bitmap(nWidth, nHeight, mImg.PixelFormat);
+                        // Graphics cannot draw into an indexed (palette) bitmap, so such a picture
+                        // is cropped into a 32-bit one.
+                        PixelFormat cropFormat = (mImg.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : mImg.PixelFormat;
+                        Bitmap bmpCrop = new Bitmap(nWidth, nHeight, cropFormat);
                         Graphics g = Graphics.FromImage(bmpCrop);
                         Rectangle rcDest = new Rectangle(0, 0, nWidth, nHeight);
                         g.DrawImage(mImg, rcDest, imageView.FrameRect, GraphicsUnit.Pixel);
@@ -690,10 +693,12 @@ namespace App.Licensing
                 if(PendingShape != null)
                 {
                     PendingShape.Location = e.Location;
-                    // The shape is kept only if IsValid accepts it; either way the pending shape
-                    // is dropped and the parent's tool buttons are unchecked.
+                    // The shape is kept only if IsValid accepts it where it shows in the window,
+                    // and it goes where the pointer is in the picture; either way the pending
+                    // shape is dropped and the parent's tool buttons are unchecked.
                     if(PendingShape.IsValid(this))
                     {
+                        PendingShape.Location = pt;
                         Shapes.Add(PendingShape);
                     }
                             
@@ -934,6 +939,7 @@ namespace App.Licensing
             // RotateFlip changes the current image in place, and its size is unchanged, so the
             // frame and scroll area stay valid.
             RotateFlipPicture(System.Drawing.RotateFlipType.RotateNoneFlipX);
+            MarkDirty();
             Invalidate();
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }
@@ -943,6 +949,7 @@ namespace App.Licensing
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             // Rotating 180° and then mirroring horizontally yields a top-to-bottom flip.
             RotateFlipPicture(System.Drawing.RotateFlipType.Rotate180FlipX);
+            MarkDirty();
             Invalidate();
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }
@@ -983,6 +990,7 @@ namespace App.Licensing
             imageView.FrameRect.Width = imageView.FrameRect.Height;
             imageView.FrameRect.Height = nTemp;
             UpdateScrollSize();
+            MarkDirty();
             Invalidate();
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }
@@ -1020,6 +1028,7 @@ namespace App.Licensing
             if (mImg.PixelFormat != System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
             {
                 Convert(1, true);
+                MarkDirty();
                 Invalidate();
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -1120,6 +1129,7 @@ namespace App.Licensing
             if (mImg.PixelFormat != System.Drawing.Imaging.PixelFormat.Format4bppIndexed)
             {
                 Convert(4);
+                MarkDirty();
                 Invalidate();
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -1133,6 +1143,7 @@ namespace App.Licensing
             if (mImg.PixelFormat != System.Drawing.Imaging.PixelFormat.Format8bppIndexed)
             {
                 Convert(8);
+                MarkDirty();
                 Invalidate();
             }
 
@@ -1159,6 +1170,7 @@ namespace App.Licensing
                 b.UnlockBits(data);
                 mImg.Dispose();
                 mImg = b;
+                MarkDirty();
                 Invalidate();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 return;
@@ -1173,6 +1185,7 @@ namespace App.Licensing
                 mImg.Dispose();
                 g.Dispose();
                 mImg = b;
+                MarkDirty();
                 Invalidate();
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -1190,6 +1203,7 @@ namespace App.Licensing
                 mImg.Dispose();
                 g.Dispose();
                 mImg = b;
+                MarkDirty();
                 Invalidate();
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -1217,6 +1231,7 @@ namespace App.Licensing
                 mImg.Width, mImg.Height, GraphicsUnit.Pixel, imgAttributes);
             g.Dispose();
             mImg = b;
+            MarkDirty();
             Invalidate();
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }
@@ -1250,6 +1265,16 @@ namespace App.Licensing
         public void OnTextToolClick(object  sender, EventArgs e)
         {
             CurrentTool = ToolKind.Text;
+        }
+
+        /// <summary>
+        /// Gives the Image menu's shortcut keys to this window's own items first: Mono hands a
+        /// shortcut to the first matching item of any MDI child, not the active one's.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            return AppHelpers.ClickShortcut(keyData, flipHorizontalToolStripMenuItem, flipVerticalToolStripMenuItem, rotate90ToolStripMenuItem)
+                || base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void ImageEditorForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

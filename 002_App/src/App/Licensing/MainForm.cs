@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace App.Licensing
@@ -41,8 +42,9 @@ namespace App.Licensing
             AllowDrop = true;
 
             fileMenu.DropDownItems.AddRange(new ToolStripItem[] {
-                new ToolStripMenuItem("&New Capture", null, OnNewCaptureClick, Keys.Control | Keys.N),
-                new ToolStripMenuItem("&Open...", null, OnOpenClick, Keys.Control | Keys.O),
+                // Mono's constructor that takes the keys drops them, so they are set as a property.
+                new ToolStripMenuItem("&New Capture", null, OnNewCaptureClick) { ShortcutKeys = Keys.Control | Keys.N },
+                new ToolStripMenuItem("&Open...", null, OnOpenClick) { ShortcutKeys = Keys.Control | Keys.O },
                 new ToolStripSeparator(),
                 recentMenu,
                 new ToolStripSeparator(),
@@ -73,6 +75,7 @@ namespace App.Licensing
                 }
             }
             MdiChildActivate += delegate { HideMergedDuplicates(); };
+            mainMenu.Layout += delegate { SortChildMenus(); };
             FormClosed += delegate { PrintScreen.Properties.Settings.Default.Save(); };
             UpdateRecentMenu();
         }
@@ -222,7 +225,6 @@ namespace App.Licensing
         /// </summary>
         private void HideMergedDuplicates()
         {
-            PlaceInsertedItems(fileMenu.DropDownItems);
             UpdateRecentMenu();
             HideIfDuplicated(recentMenu, fileMenu.DropDownItems);
             HideIfDuplicated(imageManagerMenu, toolsMenu.DropDownItems);
@@ -232,22 +234,30 @@ namespace App.Licensing
         }
 
         /// <summary>
-        /// Puts each item a child inserted at its MergeIndex again. Mono's RevertMerge hands a
-        /// child's items back out of order, so its next merge misplaces them.
+        /// Puts the items that are back in each child's own menu strip in MergeIndex order, as its
+        /// designer code adds them. Mono's RevertMerge hands a child's items back out of order and
+        /// merges the next child right after this window's menu has laid itself out; in order,
+        /// each item goes in at its MergeIndex. The main menu's own items are never touched.
         /// </summary>
-        private static void PlaceInsertedItems(ToolStripItemCollection items)
+        private void SortChildMenus()
         {
-            List<ToolStripItem> inserted = new List<ToolStripItem>();
-            foreach (ToolStripItem item in items)
+            foreach (Form child in MdiChildren)
             {
-                if (item.MergeAction == MergeAction.Insert && item.MergeIndex >= 0)
-                    inserted.Add(item);
+                foreach (ToolStripItem top in child.Controls.OfType<MenuStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>()))
+                {
+                    ToolStripMenuItem menu = top as ToolStripMenuItem;
+                    if (menu == null)
+                        continue;
+                    List<ToolStripItem> items = new List<ToolStripItem>();
+                    foreach (ToolStripItem item in menu.DropDownItems)
+                        items.Add(item);
+                    List<ToolStripItem> sorted = items.OrderBy(item => item.MergeIndex).ToList();
+                    if (sorted.SequenceEqual(items))
+                        continue;
+                    menu.DropDownItems.Clear();
+                    menu.DropDownItems.AddRange(sorted.ToArray());
+                }
             }
-            inserted.Sort(delegate(ToolStripItem a, ToolStripItem b) { return a.MergeIndex.CompareTo(b.MergeIndex); });
-            foreach (ToolStripItem item in inserted)
-                items.Remove(item);
-            foreach (ToolStripItem item in inserted)
-                items.Insert(Math.Min(item.MergeIndex, items.Count), item);
         }
 
         /// <summary>Hides own while items hold another item of its text; returns the one that shows.</summary>

@@ -170,12 +170,13 @@ namespace App.Licensing
 
         /// <summary>
         /// Closes the editor behind each selected cell and removes that cell's picture and title.
-        /// The selection is walked from its last entry so that, when the entries are in ascending
-        /// order as Select All and Shift-click build them, removing a higher index first leaves the
-        /// lower indices still to be removed pointing at the same pictures.
+        /// The selection is sorted, since Ctrl-clicks add cells in any order, and walked from its
+        /// highest cell down, so that removing a higher index first leaves the lower indices still
+        /// to be removed pointing at the same pictures.
         /// </summary>
         private void contextMenuClose_Click(object sender, EventArgs e)
         {
+            this.selectedCells.Sort();
             for (int i = this.selectedCells.Count - 1; i >= 0; i--)
             {
                 int pictNum = (int) this.selectedCells[i];
@@ -304,6 +305,16 @@ namespace App.Licensing
             {
                 base.MdiParent.ActiveMdiChild.WindowState = FormWindowState.Normal;
             }
+        }
+
+        /// <summary>
+        /// Gives the Image menu's shortcut keys to this window's own items first: Mono hands a
+        /// shortcut to the first matching item of any MDI child, not the active one's.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            return AppHelpers.ClickShortcut(keyData, this.flipHorizontalToolStripMenuItem, this.flipVerticalToolStripMenuItem, this.rotate90ToolStripMenuItem)
+                || base.ProcessCmdKey(ref msg, keyData);
         }
 
         /// <summary>
@@ -955,6 +966,7 @@ namespace App.Licensing
                 if (image != null)
                 {
                     image.OnRotate90Click(null, null);
+                    this.pictList[pictNum] = image.Picture;
                 }
             }
             this.Invalidate();
@@ -972,6 +984,7 @@ namespace App.Licensing
                 if (image != null)
                 {
                     image.OnMonochromeClick(null, null);
+                    this.pictList[pictNum] = image.Picture;
                 }
             }
             this.Invalidate();
@@ -989,6 +1002,7 @@ namespace App.Licensing
                 if (image != null)
                 {
                     image.OnColor16Click(null, null);
+                    this.pictList[pictNum] = image.Picture;
                 }
             }
             this.Invalidate();
@@ -1006,6 +1020,7 @@ namespace App.Licensing
                 if (image != null)
                 {
                     image.OnColor256Click(null, null);
+                    this.pictList[pictNum] = image.Picture;
                 }
             }
             this.Invalidate();
