@@ -89,8 +89,7 @@ namespace App.Tests
                 Assert.True(main.OpenDocument(SavePicture(Color.Blue)));
 
                 ThumbnailForm manager = main.MdiChildren.OfType<ThumbnailForm>().Single();
-                IList pictures = (IList)typeof(ThumbnailForm)
-                    .GetField("pictList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+                IList pictures = (IList)Field(manager, "pictList");
                 Assert.Equal(2, pictures.Count);
                 for (int cell = 0; cell < pictures.Count; cell++)
                     Assert.Same(pictures[cell], (main.MdiChildren[cell] as ImageEditorForm)?.Picture);

@@ -243,14 +243,9 @@ namespace App.Licensing
         {
             foreach (Form child in MdiChildren)
             {
-                foreach (ToolStripItem top in child.Controls.OfType<MenuStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>()))
+                foreach (ToolStripMenuItem menu in child.Controls.OfType<MenuStrip>().SelectMany(strip => strip.Items.OfType<ToolStripMenuItem>()))
                 {
-                    ToolStripMenuItem menu = top as ToolStripMenuItem;
-                    if (menu == null)
-                        continue;
-                    List<ToolStripItem> items = new List<ToolStripItem>();
-                    foreach (ToolStripItem item in menu.DropDownItems)
-                        items.Add(item);
+                    List<ToolStripItem> items = menu.DropDownItems.Cast<ToolStripItem>().ToList();
                     List<ToolStripItem> sorted = items.OrderBy(item => item.MergeIndex).ToList();
                     if (sorted.SequenceEqual(items))
                         continue;
