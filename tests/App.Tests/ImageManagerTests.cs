@@ -57,6 +57,51 @@ namespace App.Tests
             }
         }
 
+        /// <summary>16 Colors reduces the selected picture to 16 colours, not to 16-bit colour.</summary>
+        [Fact]
+        public void Color16LeavesAtMost16ColorsInTheCell()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "manager-" + Guid.NewGuid().ToString("N") + ".png");
+            using (Bitmap bitmap = new Bitmap(64, 64))
+            {
+                for (int y = 0; y < 64; y++)
+                    for (int x = 0; x < 64; x++)
+                        bitmap.SetPixel(x, y, Color.FromArgb(x * 4, y * 4, (x + y) * 2));
+                bitmap.Save(path);
+            }
+            using (MainForm main = new MainForm())
+            {
+                main.Show();
+                main.OpenDocument(path);
+                main.ToggleImageManager(null, EventArgs.Empty);
+                ThumbnailForm manager = main.MdiChildren.OfType<ThumbnailForm>().Single();
+                ((ArrayList)Field(manager, "selectedCells")).Add(0);
+                ((ToolStripMenuItem)Field(manager, "color16ToolStripMenuItem")).PerformClick();
+                Bitmap cell = new Bitmap((Image)((IList)Field(manager, "pictList"))[0]);
+                int[] colors = Enumerable.Range(0, 64 * 64).Select(i => cell.GetPixel(i % 64, i / 64).ToArgb()).Distinct().ToArray();
+                Assert.InRange(colors.Length, 2, 16);
+            }
+        }
+
+        /// <summary>A double-click past the last picture's cell opens no editor and keeps the manager.</summary>
+        [Fact]
+        public void DoubleClickPastTheCellsLeavesTheManagerOpen()
+        {
+            using (MainForm main = new MainForm())
+            {
+                main.Show();
+                for (int i = 0; i < 3; i++)
+                    main.OpenDocument(SavePicture(Color.Red));
+                main.ToggleImageManager(null, EventArgs.Empty);
+                ThumbnailForm manager = main.MdiChildren.OfType<ThumbnailForm>().Single();
+                manager.Refresh();
+                Size cell = (Size)Field(manager, "_cellSize");
+                Cursor.Position = manager.PointToScreen(new Point(cell.Width * 2, 1));
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, new object[] { EventArgs.Empty });
+                Assert.Contains(manager, main.MdiChildren);
+            }
+        }
+
         /// <summary>Ctrl-clicks select cells in any order; Close Selected closes just those.</summary>
         [Fact]
         public void CloseSelectedClosesTheSelectedEditorsInAnyOrder()

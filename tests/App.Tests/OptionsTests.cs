@@ -31,5 +31,20 @@ namespace App.Tests
                 Settings.Default.AutoFitToPage = true;
             }
         }
+
+        [Fact]
+        public void ResetEmptiesTheDefaultImageFolder()
+        {
+            using (OptionsForm dialog = new OptionsForm())
+            {
+                dialog.Show();
+                PropertyGrid grid = dialog.Controls.OfType<PropertyGrid>().Single();
+                AppSettings options = (AppSettings)grid.SelectedObject;
+                options.DefaultImageFolder = "/tmp";
+                grid.SelectedGridItem = grid.SelectedGridItem.Parent.GridItems["DefaultImageFolder"];
+                grid.ResetSelectedProperty();
+                Assert.Equal("", options.DefaultImageFolder);
+            }
+        }
     }
 }

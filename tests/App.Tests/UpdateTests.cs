@@ -41,5 +41,21 @@ namespace App.Tests
             Assert.Throws<COMException>(() => UpdateChecker.Run(false));
             Assert.Equal(5, Settings.Default.nextcheck);
         }
+
+        /// <summary>
+        /// A broken manifest or status file throws its own error, not a later null reference, and
+        /// leaves the file free to be written again.
+        /// </summary>
+        [Fact]
+        public void BrokenFilesThrowTheirErrorAndLetGoOfTheFile()
+        {
+            string manifest = Path.GetTempFileName(), status = Path.GetTempFileName();
+            File.WriteAllText(manifest, "<pvplMMmm>");
+            File.WriteAllText(status, "<UpdateStatus>");
+            Assert.Throws<InvalidOperationException>(() => new ManifestInfo(manifest));
+            Assert.Throws<InvalidOperationException>(() => new UpdateStatusFile(status));
+            new FileStream(manifest, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+            new FileStream(status, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+        }
     }
 }

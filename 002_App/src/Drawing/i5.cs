@@ -40,19 +40,20 @@ namespace Drawing
 namespace Queue
 {
     /// <summary>
-    /// Numbered 1 to 17 with no member for 0, so default(StockObject) is not a named value.
+    /// The GetStockObject numbers: 0 to 8 for the brushes and pens, 10 to 17 for the fonts and
+    /// the palette; 9 is unused.
     /// </summary>
     public enum StockObject
     {
-        WHITE_BRUSH = 1,
+        WHITE_BRUSH = 0,
         GRAY_BRUSH = 2,
-        LTGRAY_BRUSH = 3,
-        DKGRAY_BRUSH = 4,
-        BLACK_BRUSH = 5,
-        NULL_BRUSH = 6,
-        WHITE_PEN = 7,
-        BLACK_PEN = 8,
-        NULL_PEN = 9,
+        LTGRAY_BRUSH = 1,
+        DKGRAY_BRUSH = 3,
+        BLACK_BRUSH = 4,
+        NULL_BRUSH = 5,
+        WHITE_PEN = 6,
+        BLACK_PEN = 7,
+        NULL_PEN = 8,
         OEM_FIXED_FONT = 10,
         ANSI_FIXED_FONT = 11,
         ANSI_VAR_FONT = 12,

@@ -94,7 +94,7 @@ namespace PrintScreen
         [Category("General")]
         [Editor(typeof(App.Licensing.FolderBrowserEditor), typeof(UITypeEditor))]
         [Description("Default Image Folder")]
-        [DefaultValue(false)]
+        [DefaultValue("")]
         public string DefaultImageFolder
         {
             get

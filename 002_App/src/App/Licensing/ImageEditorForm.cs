@@ -418,7 +418,7 @@ namespace App.Licensing
             {
                 mbDirty = false;
                 msFileName = sFile;
-                this.Picture = Image.FromFile(sFile);
+                this.Picture = Image.FromStream(new MemoryStream(File.ReadAllBytes(sFile)));
             }
             catch (System.Exception e)
             {
@@ -655,6 +655,7 @@ namespace App.Licensing
                         Graphics g = Graphics.FromImage(bmpCrop);
                         Rectangle rcDest = new Rectangle(0, 0, nWidth, nHeight);
                         g.DrawImage(mImg, rcDest, imageView.FrameRect, GraphicsUnit.Pixel);
+                        g.Dispose();
                         // Going through Picture resets the frame to the new size, updates the
                         // scroll area and title, and copies the crop to the clipboard.
                         this.Picture = bmpCrop;
@@ -1048,8 +1049,8 @@ namespace App.Licensing
         /// folder on it, waits for that program to exit, and loads its output as the new image. The
         /// colour count is 2^nPower, so 4 gives "-colors 16" and 8 gives "-colors 256". The
         /// temporary copy keeps the saved file's format when its extension matches mvExt, and
-        /// otherwise uses BMP. Every exception is caught and ignored, so a failed conversion shows
-        /// no message.
+        /// otherwise uses BMP. A failed conversion shows its error and leaves the image as it was;
+        /// the temporary files are deleted either way.
         /// </summary>
         private void Convert(int nPower, bool bMonochrome)
         {
@@ -1109,16 +1110,23 @@ namespace App.Licensing
                     // ends.
                     if (x != null)
                         x.WaitForExit();
-                    mImg = Image.FromFile(output);
+                    mImg = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(output)));
+                }
+                catch (System.Exception ee)
+                {
+                    AppHelpers.ShowError(String.Format("Error converting the picture.\n{0}", ee.Message));
+                }
+                finally
+                {
                     System.IO.File.Delete(fname);
                     System.IO.File.Delete(convertfilename);
                     System.IO.File.Delete(output);
                 }
-                catch (System.Exception)
-                {
-                }
             }
-            catch (Exception) { }
+            catch (Exception ee)
+            {
+                AppHelpers.ShowError(String.Format("Error converting the picture.\n{0}", ee.Message));
+            }
         }
 		
         public void OnColor16Click(object  sender, EventArgs e)

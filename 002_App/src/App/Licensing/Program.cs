@@ -24,7 +24,7 @@ namespace App.Licensing
 "|JPeg files(*.jpg;*.jpeg)|*.jpg;*.jpeg" + 
 "|PNG files(*.png)|*.png" + 
 "|TIFF files(*.tiff)|*.tiff" + "|Image files(*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tiff)|*.bmp" + 
-";*gif;*.jpg;*.jpeg;*.png;*.tiff|All files(*.*)|*.*";
+";*.gif;*.jpg;*.jpeg;*.png;*.tiff|All files(*.*)|*.*";
 		public static System.Drawing.Printing.PageSettings PageSetup = 
 new System.Drawing.Printing.PageSettings();
 		public static System.Drawing.Printing.PrinterSettings PrinterSetup = 

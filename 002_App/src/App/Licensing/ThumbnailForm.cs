@@ -257,7 +257,7 @@ namespace App.Licensing
         {
             Point p = base.PointToClient(Cursor.Position);
             int cellId = this._Location2Cell(p);
-            ImageEditorForm image = base.MdiParent.MdiChildren[cellId] as ImageEditorForm;
+            ImageEditorForm image = cellId < this.pictList.Count ? base.MdiParent.MdiChildren[cellId] as ImageEditorForm : null;
             if (image != null)
             {
                 image.Activate();
@@ -1085,13 +1085,21 @@ namespace App.Licensing
 
         /// <summary>
         /// Disposes the components container, which owns the context menu created in
-        /// InitializeComponent.
+        /// InitializeComponent, and the preview panel, hold timer, pens and brush.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
+            }
+            if (disposing)
+            {
+                this.previewForm.Dispose();
+                this.hiliteTimer.Dispose();
+                this.selectedCellBrush.Dispose();
+                this.selectedCellPen.Dispose();
+                this.gridPen.Dispose();
             }
             base.Dispose(disposing);
         }

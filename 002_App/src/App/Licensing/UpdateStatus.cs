@@ -82,7 +82,12 @@ namespace App.Licensing {
 
 		void open() {
 			s = new FileStream(statusPath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
-			u = (UpdateStatus) xs.Deserialize(s);
+			try {
+				u = (UpdateStatus) xs.Deserialize(s);
+			} catch {
+				s.Close();
+				throw;
+			}
 		}
 
 		void makeDefault() {
@@ -144,6 +149,7 @@ namespace App.Licensing {
 			}
 			catch {
 				Logger.LogMessage("cannot open file in ManifestInfo");
+				throw;
 			}
 		}
 
@@ -168,9 +174,9 @@ namespace App.Licensing {
 		}
 
 		void open (string manifestInfoPath) {
-			Stream s = new FileStream(manifestInfoPath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
-			mmmm = (UpdateManifest) xs.Deserialize(s);
-			s.Close();		
+			using (Stream s = new FileStream(manifestInfoPath, FileMode.Open, FileAccess.Read, FileShare.Read)) {
+				mmmm = (UpdateManifest) xs.Deserialize(s);
+			}
 		}
 	}
 
