@@ -32,7 +32,7 @@ namespace App.Tests
         }
 
         /// <summary>A picture of width x height with a different colour at every pixel.</summary>
-        private static Bitmap Gradient(int width, int height)
+        internal static Bitmap Gradient(int width, int height)
         {
             Bitmap b = new Bitmap(width, height, PixelFormat.Format24bppRgb);
             for (int y = 0; y < height; y++)
@@ -41,7 +41,7 @@ namespace App.Tests
             return b;
         }
 
-        private static int CountColors(Image image)
+        internal static int CountColors(Image image)
         {
             Bitmap b = new Bitmap(image);
             HashSet<int> colors = new HashSet<int>();

@@ -62,13 +62,8 @@ namespace App.Tests
         public void Color16LeavesAtMost16ColorsInTheCell()
         {
             string path = Path.Combine(Path.GetTempPath(), "manager-" + Guid.NewGuid().ToString("N") + ".png");
-            using (Bitmap bitmap = new Bitmap(64, 64))
-            {
-                for (int y = 0; y < 64; y++)
-                    for (int x = 0; x < 64; x++)
-                        bitmap.SetPixel(x, y, Color.FromArgb(x * 4, y * 4, (x + y) * 2));
+            using (Bitmap bitmap = EditorTests.Gradient(64, 64))
                 bitmap.Save(path);
-            }
             using (MainForm main = new MainForm())
             {
                 main.Show();
@@ -77,9 +72,7 @@ namespace App.Tests
                 ThumbnailForm manager = main.MdiChildren.OfType<ThumbnailForm>().Single();
                 ((ArrayList)Field(manager, "selectedCells")).Add(0);
                 ((ToolStripMenuItem)Field(manager, "color16ToolStripMenuItem")).PerformClick();
-                Bitmap cell = new Bitmap((Image)((IList)Field(manager, "pictList"))[0]);
-                int[] colors = Enumerable.Range(0, 64 * 64).Select(i => cell.GetPixel(i % 64, i / 64).ToArgb()).Distinct().ToArray();
-                Assert.InRange(colors.Length, 2, 16);
+                Assert.InRange(EditorTests.CountColors((Image)((IList)Field(manager, "pictList"))[0]), 2, 16);
             }
         }
 
