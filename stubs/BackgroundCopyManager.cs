@@ -16,7 +16,7 @@ using Queue;
 
 namespace App.Events
 {
-    internal class BackgroundCopyManager : IJobFactory
+    internal class BackgroundCopyManager : IBackgroundCopyManager
     {
         const int BG_E_NOT_FOUND = unchecked((int)0x80200001);
         const int BG_E_ERROR_INFORMATION_UNAVAILABLE = unchecked((int)0x8020000F);
@@ -33,7 +33,7 @@ namespace App.Events
             job = created;
         }
 
-        public void OpenJob(ref Guid jobId, out IBackgroundCopyJob job)
+        public void GetJob(ref Guid jobId, out IBackgroundCopyJob job)
         {
             Job found;
             lock (jobs)
@@ -42,8 +42,8 @@ namespace App.Events
             job = found;
         }
 
-        public void GetSession(uint flags, out IJobSession session) => throw new NotSupportedException();
-        public void GetErrorText(int hResult, uint languageId, out string text) => throw new NotSupportedException();
+        public void EnumJobs(uint flags, out IEnumBackgroundCopyJobs jobs) => throw new NotSupportedException();
+        public void GetErrorDescription(int hResult, uint languageId, out string text) => throw new NotSupportedException();
 
         class Job : IBackgroundCopyJob
         {
@@ -52,7 +52,7 @@ namespace App.Events
             /// <summary>Remote address, local name and temporary file of each file.</summary>
             readonly List<string[]> files = new List<string[]>();
             volatile JobState state = JobState.BG_JOB_STATE_SUSPENDED;
-            Errors errors;
+            Error error;
 
             public Job(string displayName)
             {
@@ -86,7 +86,7 @@ namespace App.Events
                         }
                         catch (Exception e)
                         {
-                            errors = new Errors(e);
+                            error = new Error(e);
                             state = JobState.BG_JOB_STATE_ERROR;
                             return;
                         }
@@ -123,13 +123,13 @@ namespace App.Events
                     jobs.Remove(Id);
             }
 
-            public void GetJobState(out JobState state) => state = this.state;
+            public void GetState(out JobState state) => state = this.state;
 
-            public void GetErrors(out IBackgroundCopyErrors errors)
+            public void GetError(out IBackgroundCopyError error)
             {
                 if (state != JobState.BG_JOB_STATE_ERROR)
                     throw new COMException("No error information is available.", BG_E_ERROR_INFORMATION_UNAVAILABLE);
-                errors = this.errors;
+                error = this.error;
             }
 
             public void GetDisplayName(out string displayName) => displayName = this.displayName;
@@ -137,43 +137,43 @@ namespace App.Events
             [DllImport("libc")]
             static extern int chmod(string path, uint mode);
 
-            public void GetFileProgress(uint index, ref Drawing.FileEntry entry) => throw new NotSupportedException();
-            public void GetFiles(out App.ComInterop.IJobCollection files) => throw new NotSupportedException();
+            public void AddFileSet(uint fileCount, ref Drawing.FileEntry fileSet) => throw new NotSupportedException();
+            public void EnumFiles(out App.ComInterop.IEnumBackgroundCopyFiles files) => throw new NotSupportedException();
             public void Suspend() => throw new NotSupportedException();
-            public void GetJobId(out Guid jobId) => throw new NotSupportedException();
-            public void GetJobType(out JobType jobType) => throw new NotSupportedException();
-            public void GetBytesProgress(out Layout.FileTimeInfo progress) => throw new NotSupportedException();
-            public void GetJobTimes(out Layout.UIntTriple times) => throw new NotSupportedException();
+            public void GetId(out Guid jobId) => throw new NotSupportedException();
+            public void GetType(out JobType jobType) => throw new NotSupportedException();
+            public void GetProgress(out Layout.JobProgress progress) => throw new NotSupportedException();
+            public void GetTimes(out Layout.JobTimes times) => throw new NotSupportedException();
             public void GetDescription(out string description) => throw new NotSupportedException();
             public void SetDescription(string description) => throw new NotSupportedException();
             public void SetDisplayName(string displayName) => throw new NotSupportedException();
-            public void GetCommandLine(out string commandLine) => throw new NotSupportedException();
+            public void GetOwner(out string owner) => throw new NotSupportedException();
             public void SetPriority(JobPriority priority) => throw new NotSupportedException();
             public void GetPriority(out JobPriority priority) => throw new NotSupportedException();
             public void SetNotifyFlags(uint flags) => throw new NotSupportedException();
             public void GetNotifyFlags(out uint flags) => throw new NotSupportedException();
-            public void SetCustomData(object data) => throw new NotSupportedException();
-            public void GetCustomData(out object data) => throw new NotSupportedException();
+            public void SetNotifyInterface(object callback) => throw new NotSupportedException();
+            public void GetNotifyInterface(out object callback) => throw new NotSupportedException();
             public void SetMinimumRetryDelay(uint seconds) => throw new NotSupportedException();
             public void GetMinimumRetryDelay(out uint seconds) => throw new NotSupportedException();
             public void SetNoProgressTimeout(uint seconds) => throw new NotSupportedException();
             public void GetNoProgressTimeout(out uint seconds) => throw new NotSupportedException();
             public void GetErrorCount(out uint count) => throw new NotSupportedException();
-            public void AddFileWithProxy(ProxyUsage usage, string proxyList, string bypassList) => throw new NotSupportedException();
-            public void GetFileWithProxy(out ProxyUsage usage, out string proxyList, out string bypassList) => throw new NotSupportedException();
-            public void Retry() => throw new NotSupportedException();
+            public void SetProxySettings(ProxyUsage usage, string proxyList, string bypassList) => throw new NotSupportedException();
+            public void GetProxySettings(out ProxyUsage usage, out string proxyList, out string bypassList) => throw new NotSupportedException();
+            public void TakeOwnership() => throw new NotSupportedException();
         }
 
         /// <summary>
         /// A failed transfer as BITS reports it: an HTTP status becomes BG_E_HTTP_ERROR_nnn, any other
         /// failure the HRESULT of its innermost exception (a missing file gives 0x80070002).
         /// </summary>
-        class Errors : IBackgroundCopyErrors
+        class Error : IBackgroundCopyError
         {
             readonly BackgroundErrorContext context;
             readonly int code;
 
-            public Errors(Exception e)
+            public Error(Exception e)
             {
                 HttpWebResponse response = (e as WebException)?.Response as HttpWebResponse;
                 Exception inner = e.GetBaseException();
@@ -182,16 +182,16 @@ namespace App.Events
                     ? BackgroundErrorContext.BG_ERROR_CONTEXT_REMOTE_FILE : BackgroundErrorContext.BG_ERROR_CONTEXT_GENERAL_TRANSPORT;
             }
 
-            public void GetErrorContext(out BackgroundErrorContext context, out int code)
+            public void GetError(out BackgroundErrorContext context, out int code)
             {
                 context = this.context;
                 code = this.code;
             }
 
-            public void GetErrorDetail(out IBackgroundCopyError error) => throw new NotSupportedException();
-            public void GetFileNameAt(uint index, out string fileName) => throw new NotSupportedException();
-            public void GetFileUrlAt(uint index, out string url) => throw new NotSupportedException();
-            public void GetSourceName(out string sourceName) => throw new NotSupportedException();
+            public void GetFile(out IBackgroundCopyFile file) => throw new NotSupportedException();
+            public void GetErrorDescription(uint languageId, out string description) => throw new NotSupportedException();
+            public void GetErrorContextDescription(uint languageId, out string description) => throw new NotSupportedException();
+            public void GetProtocol(out string protocol) => throw new NotSupportedException();
         }
     }
 }

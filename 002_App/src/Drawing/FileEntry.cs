@@ -1,6 +1,6 @@
 /*
- * Holds two strings, each marshaled as a pointer to a UTF-16 string;
- * IBackgroundCopyJob.GetFileProgress fills one passed by ref.
+ * A job file's remote and local names, each marshaled as a pointer to a UTF-16 string;
+ * IBackgroundCopyJob.AddFileSet takes them, the first passed by ref.
  */
 using System.Runtime.InteropServices;
 
@@ -10,8 +10,8 @@ namespace Drawing
     public struct FileEntry
     {
         [MarshalAs(UnmanagedType.LPWStr)]
-        public string Name;
+        public string RemoteName;
         [MarshalAs(UnmanagedType.LPWStr)]
-        public string Location;
+        public string LocalName;
     }
 }

@@ -1,7 +1,7 @@
 /*
- * Declares fixed-layout structs for timestamps, byte progress and RGBA colors. IBackgroundCopyJob
- * uses UIntTriple for GetJobTimes and FileTimeInfo for GetBytesProgress, so field order and
- * packing must stay as declared.
+ * Declares fixed-layout structs for a job's timestamps, its progress and RGBA colors.
+ * IBackgroundCopyJob uses JobTimes for GetTimes and JobProgress for GetProgress, so field order
+ * and packing must stay as declared.
  */
 using System;
 using System.Runtime.InteropServices;
@@ -9,33 +9,26 @@ using System.Drawing;
 
 namespace Layout
 {
-    #region File System API
+    #region Background Copy API
 
     [StructLayout(LayoutKind.Sequential, Pack = 4)]
-    public struct UIntPair
+    public struct JobTimes
     {
-        public UInt32 X;
-        public UInt32 Y;
-    }
-
-    [StructLayout(LayoutKind.Sequential, Pack = 4)]
-    public struct UIntTriple
-    {
-        public UIntPair Creation;
-        public UIntPair Modified;
-        public UIntPair Accessed;
+        public System.Runtime.InteropServices.ComTypes.FILETIME CreationTime;
+        public System.Runtime.InteropServices.ComTypes.FILETIME ModificationTime;
+        public System.Runtime.InteropServices.ComTypes.FILETIME TransferCompletionTime;
     }
 
     /// <summary>
     /// Two 8-byte fields then two 4-byte fields make 24 bytes with no padding.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 8)]
-    public struct FileTimeInfo
+    public struct JobProgress
     {
-        public UInt64 Created;
-        public UInt64 LastWrite;
-        public UInt32 Attributes;
-        public UInt32 Flags;
+        public UInt64 BytesTotal;
+        public UInt64 BytesTransferred;
+        public UInt32 FilesTotal;
+        public UInt32 FilesTransferred;
     }
 
     #endregion

@@ -1,9 +1,9 @@
 /*
  * Declares job states, priorities and types, plus the COM interfaces that create, enumerate and
- * drive background download jobs. IJobFactory creates a job or reopens one by its Guid. The job
+ * drive background download jobs. IBackgroundCopyManager creates a job or reopens one by its Guid. The job
  * then takes remote-to-local file pairs through AddFile, is controlled through Resume, Suspend,
  * Cancel and Complete, and reports state, progress, times and errors through its getters.
- * IJobSession lists jobs by index. All interfaces derive from IUnknown, so their methods are
+ * IEnumBackgroundCopyJobs lists the jobs. All interfaces derive from IUnknown, so their methods are
  * called by slot in declaration order, and a failing HRESULT is thrown as a COMException.
  */
 using System;
@@ -47,13 +47,13 @@ namespace Queue
     [ComImport]
     [Guid("1AF4F612-3B71-466F-8F58-7B6F73AC57AD")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IJobSession
+    public interface IEnumBackgroundCopyJobs
     {
-        void GetJobAt(uint index, [MarshalAs(UnmanagedType.Interface)] out App.Events.IBackgroundCopyJob job, out uint fetched);
-        void RemoveJobAt(uint index);
-        void ClearJobs();
-        void CloneSession([MarshalAs(UnmanagedType.Interface)] out IJobSession session);
-        void GetJobCount(out uint count);
+        void Next(uint count, [MarshalAs(UnmanagedType.Interface)] out App.Events.IBackgroundCopyJob job, out uint fetched);
+        void Skip(uint count);
+        void Reset();
+        void Clone([MarshalAs(UnmanagedType.Interface)] out IEnumBackgroundCopyJobs jobs);
+        void GetCount(out uint count);
     }
     #endregion
 }
@@ -74,21 +74,21 @@ namespace App.Events
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     [Guid("5CE34C0D-0DC9-4C1F-897C-DAA1B78CEE7C")]
-    internal interface IJobFactory
+    internal interface IBackgroundCopyManager
     {
         /// <summary>
-        /// Returns both the new job's Guid, which OpenJob accepts later, and its interface.
+        /// Returns both the new job's Guid, which GetJob accepts later, and its interface.
         /// </summary>
         void CreateJob([MarshalAs(UnmanagedType.LPWStr)] string displayName, JobType jobType, out Guid jobId, [MarshalAs(UnmanagedType.Interface)] out IBackgroundCopyJob job);
         /// <summary>
         /// jobId is passed by reference, so the native method receives a pointer to the Guid.
         /// </summary>
-        void OpenJob(ref Guid jobId, [MarshalAs(UnmanagedType.Interface)] out IBackgroundCopyJob job);
-        void GetSession(uint flags, [MarshalAs(UnmanagedType.Interface)] out Queue.IJobSession session);
+        void GetJob(ref Guid jobId, [MarshalAs(UnmanagedType.Interface)] out IBackgroundCopyJob job);
+        void EnumJobs(uint flags, [MarshalAs(UnmanagedType.Interface)] out Queue.IEnumBackgroundCopyJobs jobs);
         /// <summary>
         /// Turns an HRESULT plus a language id into message text.
         /// </summary>
-        void GetErrorText([MarshalAs(UnmanagedType.Error)] int hResult, uint languageId, [MarshalAs(UnmanagedType.LPWStr)] out string text);
+        void GetErrorDescription([MarshalAs(UnmanagedType.Error)] int hResult, uint languageId, [MarshalAs(UnmanagedType.LPWStr)] out string text);
     }
 
     [ComImport]
@@ -96,40 +96,40 @@ namespace App.Events
     [Guid("37668D37-507E-4160-9316-26306D150B12")]
     public interface IBackgroundCopyJob
     {
-        void GetFileProgress(uint index, ref Drawing.FileEntry entry);
+        void AddFileSet(uint fileCount, ref Drawing.FileEntry fileSet);
         /// <summary>
         /// Takes the remote URL first and the local file name second.
         /// </summary>
         void AddFile([MarshalAs(UnmanagedType.LPWStr)] string remoteUrl, [MarshalAs(UnmanagedType.LPWStr)] string localName);
-        void GetFiles([MarshalAs(UnmanagedType.Interface)] out App.ComInterop.IJobCollection files);
+        void EnumFiles([MarshalAs(UnmanagedType.Interface)] out App.ComInterop.IEnumBackgroundCopyFiles files);
         void Suspend();
         void Resume();
         void Cancel();
         void Complete();
-        void GetJobId(out Guid jobId);
-        void GetJobType(out JobType jobType);
+        void GetId(out Guid jobId);
+        void GetType(out JobType jobType);
         /// <summary>
-        /// Fills a FileTimeInfo with two 64-bit and two 32-bit fields.
+        /// Fills a JobProgress with two 64-bit and two 32-bit fields.
         /// </summary>
-        void GetBytesProgress(out Layout.FileTimeInfo progress);
-        void GetJobTimes(out Layout.UIntTriple times);
-        void GetJobState(out Queue.JobState state);
-        void GetErrors([MarshalAs(UnmanagedType.Interface)] out App.Callbacks.IBackgroundCopyErrors errors);
+        void GetProgress(out Layout.JobProgress progress);
+        void GetTimes(out Layout.JobTimes times);
+        void GetState(out Queue.JobState state);
+        void GetError([MarshalAs(UnmanagedType.Interface)] out App.Callbacks.IBackgroundCopyError error);
         void GetDescription([MarshalAs(UnmanagedType.LPWStr)] out string description);
         void SetDescription([MarshalAs(UnmanagedType.LPWStr)] string description);
         void GetDisplayName([MarshalAs(UnmanagedType.LPWStr)] out string displayName);
         void SetDisplayName([MarshalAs(UnmanagedType.LPWStr)] string displayName);
-        void GetCommandLine([MarshalAs(UnmanagedType.LPWStr)] out string commandLine);
+        void GetOwner([MarshalAs(UnmanagedType.LPWStr)] out string owner);
         void SetPriority(Queue.JobPriority priority);
         void GetPriority(out Queue.JobPriority priority);
         void SetNotifyFlags(uint flags);
         void GetNotifyFlags(out uint flags);
         /// <summary>
-        /// Accepts any object marshaled as its IUnknown pointer; GetCustomData returns it the same
-        /// way.
+        /// Accepts any object marshaled as its IUnknown pointer; GetNotifyInterface returns it the
+        /// same way.
         /// </summary>
-        void SetCustomData([MarshalAs(UnmanagedType.IUnknown)] object data);
-        void GetCustomData([MarshalAs(UnmanagedType.IUnknown)] out object data);
+        void SetNotifyInterface([MarshalAs(UnmanagedType.IUnknown)] object callback);
+        void GetNotifyInterface([MarshalAs(UnmanagedType.IUnknown)] out object callback);
         /// <summary>
         /// Both delay values here and the timeout values below are in seconds.
         /// </summary>
@@ -138,9 +138,9 @@ namespace App.Events
         void SetNoProgressTimeout(uint seconds);
         void GetNoProgressTimeout(out uint seconds);
         void GetErrorCount(out uint count);
-        void AddFileWithProxy(App.Callbacks.ProxyUsage usage, [MarshalAs(UnmanagedType.LPWStr)] string proxyList, [MarshalAs(UnmanagedType.LPWStr)] string bypassList);
-        void GetFileWithProxy(out App.Callbacks.ProxyUsage usage, [MarshalAs(UnmanagedType.LPWStr)] out string proxyList, [MarshalAs(UnmanagedType.LPWStr)] out string bypassList);
-        void Retry();
+        void SetProxySettings(App.Callbacks.ProxyUsage usage, [MarshalAs(UnmanagedType.LPWStr)] string proxyList, [MarshalAs(UnmanagedType.LPWStr)] string bypassList);
+        void GetProxySettings(out App.Callbacks.ProxyUsage usage, [MarshalAs(UnmanagedType.LPWStr)] out string proxyList, [MarshalAs(UnmanagedType.LPWStr)] out string bypassList);
+        void TakeOwnership();
     }
     #endregion
 }

@@ -1,7 +1,8 @@
 /*
- * Declares error-context and proxy-usage codes and two IUnknown COM interfaces that report a
- * transfer error. One gives the error's description, file and progress; the other gives its
- * context code, detail object and file names. Methods are called by slot in declaration order. The
+ * Declares error-context and proxy-usage codes and two IUnknown COM interfaces of the BITS
+ * service. IBackgroundCopyFile gives a job file's remote and local names and its progress;
+ * IBackgroundCopyError gives a transfer error's context and code, the file it happened on, its
+ * descriptions and the protocol. Methods are called by slot in declaration order. The
  * marshaler copies each out string marked LPWStr into a .NET string and frees the native buffer
  * with CoTaskMemFree.
  */
@@ -37,30 +38,30 @@ namespace App.Callbacks
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     [Guid("01B7BD23-FB88-4A77-8490-5891D3E4653A")]
-    public interface IBackgroundCopyError
+    public interface IBackgroundCopyFile
     {
-        void GetErrorDescription([MarshalAs(UnmanagedType.LPWStr)] out string description);
-        void GetErrorFile([MarshalAs(UnmanagedType.LPWStr)] out string fileName);
+        void GetRemoteName([MarshalAs(UnmanagedType.LPWStr)] out string remoteName);
+        void GetLocalName([MarshalAs(UnmanagedType.LPWStr)] out string localName);
         /// <summary>
-        /// Fills a TransferStats with total bytes, transferred bytes and a percent.
+        /// Fills a FileProgress with total bytes, transferred bytes and whether the file is complete.
         /// </summary>
-        void GetErrorInfo(out App.ComInterop.TransferStats info);
+        void GetProgress(out App.ComInterop.FileProgress progress);
     }
 
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     [Guid("19C613A0-FCB8-4F28-81AE-897C3D078F81")]
-    public interface IBackgroundCopyErrors
+    public interface IBackgroundCopyError
     {
         /// <summary>
         /// UnmanagedType.Error marshals the code as an HRESULT int, separate from the HRESULT of
         /// the call itself.
         /// </summary>
-        void GetErrorContext(out BackgroundErrorContext context, [MarshalAs(UnmanagedType.Error)] out int code);
-        void GetErrorDetail([MarshalAs(UnmanagedType.Interface)] out IBackgroundCopyError error);
-        void GetFileNameAt(uint index, [MarshalAs(UnmanagedType.LPWStr)] out string fileName);
-        void GetFileUrlAt(uint index, [MarshalAs(UnmanagedType.LPWStr)] out string url);
-        void GetSourceName([MarshalAs(UnmanagedType.LPWStr)] out string sourceName);
+        void GetError(out BackgroundErrorContext context, [MarshalAs(UnmanagedType.Error)] out int code);
+        void GetFile([MarshalAs(UnmanagedType.Interface)] out IBackgroundCopyFile file);
+        void GetErrorDescription(uint languageId, [MarshalAs(UnmanagedType.LPWStr)] out string description);
+        void GetErrorContextDescription(uint languageId, [MarshalAs(UnmanagedType.LPWStr)] out string description);
+        void GetProtocol([MarshalAs(UnmanagedType.LPWStr)] out string protocol);
     }
 
     #endregion

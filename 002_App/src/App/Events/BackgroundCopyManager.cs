@@ -1,6 +1,6 @@
 /*
  * The Windows BITS service's manager COM class: creating it activates the service, and the
- * object is used as an IJobFactory. Off Windows the build compiles stubs/BackgroundCopyManager.cs
+ * object is used as an IBackgroundCopyManager. Off Windows the build compiles stubs/BackgroundCopyManager.cs
  * in its place, because Mono aborts on COM activation.
  */
 using System.Runtime.InteropServices;

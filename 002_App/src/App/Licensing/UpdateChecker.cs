@@ -24,9 +24,9 @@ namespace App.Licensing
             UpdateStatusFile status = new UpdateStatusFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateStatus.xml"));
             try
             {
-                IJobFactory factory = (IJobFactory)new BackgroundCopyManager();
+                IBackgroundCopyManager manager = (IBackgroundCopyManager)new BackgroundCopyManager();
                 LinkEntry link = status.ManifestInfo;
-                ManifestInfo manifest = new ManifestInfo(Download(factory, status, link.Url + "/" + link.Name + ".xml", link.Name + ".xml"));
+                ManifestInfo manifest = new ManifestInfo(Download(manager, status, link.Url + "/" + link.Name + ".xml", link.Name + ".xml"));
                 VersionInfo available = ParseVersion(manifest.AvailableVersion);
                 PrintScreen.Properties.Settings.Default.nextcheck = DateTime.Now.AddDays(status.NextUpdate).Ticks;
                 PrintScreen.Properties.Settings.Default.Save();
@@ -41,7 +41,7 @@ namespace App.Licensing
                 if (Ask(manifest) != UpdateAction.ApplyUpdate)
                     return false;
                 LinkEntry patch = manifest.Patch;
-                Process.Start(Download(factory, status, patch.Url + "/" + patch.Name, patch.Name));
+                Process.Start(Download(manager, status, patch.Url + "/" + patch.Name, patch.Name));
                 return true;
             }
             finally
@@ -63,24 +63,24 @@ namespace App.Licensing
         /// local path. The status file holds the job's id while it runs, so a check that finds an
         /// unfinished job of the same file takes that job over.
         /// </summary>
-        static string Download(IJobFactory factory, UpdateStatusFile status, string remoteUrl, string fileName)
+        static string Download(IBackgroundCopyManager manager, UpdateStatusFile status, string remoteUrl, string fileName)
         {
             string localPath = Path.Combine(Path.GetTempPath(), fileName);
-            IBackgroundCopyJob job = OpenUnfinishedJob(factory, status, fileName);
+            IBackgroundCopyJob job = OpenUnfinishedJob(manager, status, fileName);
             if (job == null)
             {
                 Guid jobId;
-                factory.CreateJob(fileName, JobType.BG_JOB_TYPE_DOWNLOAD, out jobId, out job);
+                manager.CreateJob(fileName, JobType.BG_JOB_TYPE_DOWNLOAD, out jobId, out job);
                 job.AddFile(remoteUrl, localPath);
                 status.Identifier = jobId;
             }
             job.Resume();
             JobState state;
-            job.GetJobState(out state);
+            job.GetState(out state);
             while (state != JobState.BG_JOB_STATE_TRANSFERRED && state != JobState.BG_JOB_STATE_ERROR)
             {
                 Thread.Sleep(100);
-                job.GetJobState(out state);
+                job.GetState(out state);
             }
             status.Identifier = Guid.Empty;
             if (state == JobState.BG_JOB_STATE_TRANSFERRED)
@@ -88,11 +88,11 @@ namespace App.Licensing
                 job.Complete();
                 return localPath;
             }
-            IBackgroundCopyErrors errors;
-            job.GetErrors(out errors);
+            IBackgroundCopyError error;
+            job.GetError(out error);
             BackgroundErrorContext context;
             int code;
-            errors.GetErrorContext(out context, out code);
+            error.GetError(out context, out code);
             job.Cancel();
             throw new COMException(string.Format("Download of {0} failed ({1}, 0x{2:X8}).", remoteUrl, context, code), code);
         }
@@ -101,7 +101,7 @@ namespace App.Licensing
         /// The job named in the status file when it is still held and downloads fileName; one of
         /// another file is cancelled. Null when there is none.
         /// </summary>
-        static IBackgroundCopyJob OpenUnfinishedJob(IJobFactory factory, UpdateStatusFile status, string fileName)
+        static IBackgroundCopyJob OpenUnfinishedJob(IBackgroundCopyManager manager, UpdateStatusFile status, string fileName)
         {
             Guid jobId = status.Identifier;
             if (jobId == Guid.Empty)
@@ -109,7 +109,7 @@ namespace App.Licensing
             IBackgroundCopyJob job;
             try
             {
-                factory.OpenJob(ref jobId, out job);
+                manager.GetJob(ref jobId, out job);
             }
             catch (COMException e) when (e.ErrorCode == BG_E_NOT_FOUND)
             {
