@@ -27,7 +27,7 @@ internal partial class Module1
     private static readonly Guid IID_IDropTarget = new Guid("00000122-0000-0000-C000-000000000046");
     private static readonly Guid IID_IDataObject = new Guid("0000010E-0000-0000-C000-000000000046");
 
-    internal static unsafe void bs(PrintScreen.CSendToMenu* pMenu, PrintScreen.SendToMenuItem pParent)
+    internal static unsafe void AddSendToItems(PrintScreen.CSendToMenu* pMenu, PrintScreen.SendToMenuItem pParent)
     {
         _ITEMIDLIST* pidlSendTo = null;
         if (pMenu->m_pDesktop == null || SHGetSpecialFolderLocation(null, CSIDL_SENDTO, &pidlSendTo) < 0)
@@ -63,7 +63,7 @@ internal partial class Module1
         ShellFree(pMenu, pidlSendTo);
     }
 
-    internal static unsafe void bo(PrintScreen.CSendToMenu* pMenu)
+    internal static unsafe void ReleaseShellObjects(PrintScreen.CSendToMenu* pMenu)
     {
         // The entries' item ID lists belong to the SendToMenuItem, which frees them first.
         if (pMenu->m_pDesktop != null)
@@ -74,7 +74,7 @@ internal partial class Module1
         pMenu->m_pMalloc = null;
     }
 
-    internal static unsafe void bz(PrintScreen.CSendToMenu* pMenu, char* pchFileName, _ITEMIDLIST* pidl)
+    internal static unsafe void SendFile(PrintScreen.CSendToMenu* pMenu, char* pchFileName, _ITEMIDLIST* pidl)
     {
         // As Explorer's Send To does: the file's data object is dragged onto the entry's drop
         // target and dropped there when the target accepts a copy.

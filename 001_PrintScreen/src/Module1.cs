@@ -71,7 +71,7 @@ internal partial class Module1
 		{
 			*(nint*)pMenu = 0;
 		}
-		bs(pMenu, pParent);
+		AddSendToItems(pMenu, pParent);
 		return pMenu;
 	}
 
@@ -85,7 +85,7 @@ internal partial class Module1
 
 	internal static unsafe void* DeleteSendToMenu(PrintScreen.CSendToMenu* pMenu, uint flags)
 	{
-		bo(pMenu);
+		ReleaseShellObjects(pMenu);
 		// Bit 0 of flags decides whether the block is also freed: 1 frees it after the cleanup
 		// call, and 0 leaves the memory to the caller. The pointer is returned either way.
 		if ((flags & 1) != 0)

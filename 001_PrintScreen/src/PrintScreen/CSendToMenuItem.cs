@@ -182,7 +182,7 @@ namespace PrintScreen
                     // freed straight after it, one allocation per file.
                     IntPtr pntr = Marshal.StringToCoTaskMemUni(e.GetFileName(i));
                     char* pchFileName = (char*)pntr.ToPointer();
-                    Module1.bz(m_pWrap, pchFileName, (_ITEMIDLIST*)(pSTMItem.m_pidl));
+                    Module1.SendFile(m_pWrap, pchFileName, (_ITEMIDLIST*)(pSTMItem.m_pidl));
                     IntPtr lpMem = new IntPtr(pchFileName);
                     Marshal.FreeCoTaskMem(lpMem);
                 }
