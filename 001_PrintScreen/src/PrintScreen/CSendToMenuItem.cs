@@ -125,7 +125,7 @@ namespace PrintScreen
             }
             catch (Exception)
             {
-                Module1.delete((void*)pSTM);
+                Module1.delete(pSTM);
                 throw;
             }
         }
@@ -182,9 +182,8 @@ namespace PrintScreen
                     // freed straight after it, one allocation per file.
                     IntPtr pntr = Marshal.StringToCoTaskMemUni(e.GetFileName(i));
                     char* pchFileName = (char*)pntr.ToPointer();
-                    Module1.SendFile(m_pWrap, pchFileName, (_ITEMIDLIST*)(pSTMItem.m_pidl));
-                    IntPtr lpMem = new IntPtr(pchFileName);
-                    Marshal.FreeCoTaskMem(lpMem);
+                    Module1.SendFile(m_pWrap, pchFileName, pSTMItem.m_pidl);
+                    Marshal.FreeCoTaskMem(pntr);
                 }
             }
         }
