@@ -76,13 +76,7 @@ new System.Drawing.Printing.PrinterSettings();
 		{
 			try
 			{
-				bool checkEnabled = true;
-				new UpdateChecker();
-
-				if (checkEnabled)
-				{
-					return UpdateChecker.Run(interactive);
-				}
+				return UpdateChecker.Run(interactive);
 			}
 			catch (System.Exception exception)
 			{
@@ -103,11 +97,7 @@ new System.DateTime(PrintScreen.Properties.Settings.Default.nextcheck);
 			{
 				try
 				{
-					bool checkEnabled = true;
-					if (checkEnabled)
-					{
-						return UpdateChecker.Run(false);
-					}
+					return UpdateChecker.Run(false);
 				}
 				catch (System.Exception exception)
 				{
