@@ -356,16 +356,16 @@ namespace App.Licensing
         /// <summary>Prints the image on this form after letting the user choose the printer.</summary>
         public void Print()
         {
-            // Program.Preferences is the print document shared by all windows, so the fit-to-page
+            // Program.PrintDocument is the print document shared by all windows, so the fit-to-page
             // setting, the shared page settings and this image must be loaded into it before each
             // print.
-            Program.Preferences.SetFitToPage(PrintScreen.Properties.Settings.Default.AutoFitToPage);
-            Program.Preferences.DefaultPageSettings = Program.PageSetup;
-            Program.Preferences.SetImage(mImg);
+            Program.PrintDocument.SetFitToPage(PrintScreen.Properties.Settings.Default.AutoFitToPage);
+            Program.PrintDocument.DefaultPageSettings = Program.PageSetup;
+            Program.PrintDocument.SetImage(mImg);
             PrintDialog Printer = new PrintDialog();
-            Printer.Document = Program.Preferences;
+            Printer.Document = Program.PrintDocument;
             if (Printer.ShowDialog() == DialogResult.OK)
-                Program.Preferences.Print();
+                Program.PrintDocument.Print();
         }
 
         /// <summary>
@@ -388,11 +388,11 @@ namespace App.Licensing
         /// </summary>
         public void OnPrintPreviewClick(object  sender, EventArgs e)
         {
-            Program.Preferences.SetFitToPage(PrintScreen.Properties.Settings.Default.AutoFitToPage);
-            Program.Preferences.DefaultPageSettings = Program.PageSetup;
-            Program.Preferences.SetImage(mImg);
+            Program.PrintDocument.SetFitToPage(PrintScreen.Properties.Settings.Default.AutoFitToPage);
+            Program.PrintDocument.DefaultPageSettings = Program.PageSetup;
+            Program.PrintDocument.SetImage(mImg);
             PrintPreviewDialog previewdlg = new PrintPreviewDialog();
-            previewdlg.Document = Program.Preferences;
+            previewdlg.Document = Program.PrintDocument;
             previewdlg.ShowDialog();
         }
 

@@ -29,7 +29,7 @@ namespace App.Licensing
 new System.Drawing.Printing.PageSettings();
 		public static System.Drawing.Printing.PrinterSettings PrinterSetup = 
 new System.Drawing.Printing.PrinterSettings();
-		public static TiledPrintDocument Preferences = new TiledPrintDocument();
+		public static TiledPrintDocument PrintDocument = new TiledPrintDocument();
 		private static string CopyrightNotice = 
 "Copyright (c) 2005-2007 Brirero Corporation, All Rights Reserved.  This is licens" + 
 "ed software.  The information and descriptions contained herein embody confidenti" + 

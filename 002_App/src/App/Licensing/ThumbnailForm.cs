@@ -220,13 +220,13 @@ namespace App.Licensing
         /// <summary>
         /// Prints every ImageEditorForm among the MDI children, not just the selection. The print
         /// dialog is shown once, on the first editor found; cancelling it returns before anything
-        /// prints, and after OK each picture is set on Program.Preferences and printed as its own
+        /// prints, and after OK each picture is set on Program.PrintDocument and printed as its own
         /// job.
         /// </summary>
         private void contextMenuPrintAll_Click(object sender, EventArgs e)
         {
-            Program.Preferences.SetFitToPage(Settings.Default.AutoFitToPage);
-            Program.Preferences.DefaultPageSettings = Program.PageSetup;
+            Program.PrintDocument.SetFitToPage(Settings.Default.AutoFitToPage);
+            Program.PrintDocument.DefaultPageSettings = Program.PageSetup;
             PrintDialog dialog = new PrintDialog();
             int num = 0;
             foreach (Form form in base.MdiParent.MdiChildren)
@@ -236,14 +236,14 @@ namespace App.Licensing
                 {
                     if (num++ == 0)
                     {
-                        dialog.Document = Program.Preferences;
+                        dialog.Document = Program.PrintDocument;
                         if (dialog.ShowDialog() != DialogResult.OK)
                         {
                             return;
                         }
                     }
-                    Program.Preferences.SetImage(image.Picture);
-                    Program.Preferences.Print();
+                    Program.PrintDocument.SetImage(image.Picture);
+                    Program.PrintDocument.Print();
                 }
             }
         }
@@ -841,8 +841,8 @@ namespace App.Licensing
         /// </summary>
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Program.Preferences.SetFitToPage(Settings.Default.AutoFitToPage);
-            Program.Preferences.DefaultPageSettings = Program.PageSetup;
+            Program.PrintDocument.SetFitToPage(Settings.Default.AutoFitToPage);
+            Program.PrintDocument.DefaultPageSettings = Program.PageSetup;
             PrintDialog dialog = new PrintDialog();
             int num = 0;
             foreach (int pictNum in this.selectedCells)
@@ -852,14 +852,14 @@ namespace App.Licensing
                 {
                     if (num++ == 0)
                     {
-                        dialog.Document = Program.Preferences;
+                        dialog.Document = Program.PrintDocument;
                         if (dialog.ShowDialog() != DialogResult.OK)
                         {
                             break;
                         }
                     }
-                    Program.Preferences.SetImage(image.Picture);
-                    Program.Preferences.Print();
+                    Program.PrintDocument.SetImage(image.Picture);
+                    Program.PrintDocument.Print();
                 }
             }
         }
