@@ -425,7 +425,7 @@ namespace App.Licensing
 
 		#endregion
 
-        private PrintScreen.SendToMenuItem sendToClickHandler;
+        private PrintScreen.SendToMenuItem sendToMenuItem;
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem saveToolStripMenuItem;

@@ -38,7 +38,7 @@ namespace App.Licensing
         /// Fallback name for the title and for the Save As dialog when msFileName is empty;
         /// UpdateInsideImage fills it with the captured window's text.
         /// </summary>
-        private string m_Filename = "";
+        private string m_Caption = "";
         /// <summary>
         /// Every shape drawn over the image, painted in list order, so later shapes appear on top.
         /// </summary>
@@ -78,15 +78,15 @@ namespace App.Licensing
         /// <value>The caption associated with this form.</value>
         public string Caption
         {
-            get { return m_Filename; }
-            set { m_Filename = value; }
+            get { return m_Caption; }
+            set { m_Caption = value; }
         }
 
         /// <summary>
         /// Set by SetImage once a picture is in place; while it is false, right-drag and MouseUp
         /// run the capture logic instead of editing.
         /// </summary>
-        private bool mbGetSST = false;
+        private bool mbImageLoaded = false;
         /// <summary>
         /// True between a right-button press in capture mode and MouseUp, switching MouseMove from
         /// window highlighting to region rubber-banding.
@@ -97,8 +97,8 @@ namespace App.Licensing
         /// <value>True if this form holds an image, false otherwise.</value>
         public bool ImageLoaded
         {
-            get { return mbGetSST; }
-            set { mbGetSST = value; }
+            get { return mbImageLoaded; }
+            set { mbImageLoaded = value; }
         }
 
         /// <summary>Gets or sets whether a screen region is being selected.</summary>
@@ -156,7 +156,7 @@ namespace App.Licensing
                 imageView.FrameRect.Offset(imageView.HandleSize, imageView.HandleSize);
                 UpdateScrollSize();
                 UpdateTitle();
-                mbGetSST = true;
+                mbImageLoaded = true;
                 if (this.MdiParent != null)
                     (this.MdiParent as MainForm).AddImageToForm(mImg, this.Text);
                 // Paste passes false here so that the image it just read is not written back to
@@ -174,8 +174,8 @@ namespace App.Licensing
         /// </summary>
         private void UpdateScrollSize()
         {
-            int dblRelease = imageView.HandleSize * 2;
-            this.AutoScrollMinSize = new System.Drawing.Size(mImg.Width + dblRelease, mImg.Height + dblRelease);
+            int nMargins = imageView.HandleSize * 2;
+            this.AutoScrollMinSize = new System.Drawing.Size(mImg.Width + nMargins, mImg.Height + nMargins);
         }
 
         /// <summary>Gets whether or not this image is dirty (unsaved).</summary>
@@ -211,7 +211,7 @@ namespace App.Licensing
         {
             string sCaption = msFileName;
             if (sCaption == "")
-                sCaption = m_Filename;
+                sCaption = m_Caption;
 
             string sDirty = mbDirty ? "*" : "";
             string sFilename = sCaption == "" ? "Untitled" : Path.GetFileName(sCaption);
@@ -276,10 +276,10 @@ namespace App.Licensing
             this.AutoScrollMinSize = new System.Drawing.Size(this.Width-nborder, this.Height - ncaption);
             menuStrip1.MdiWindowListItem = windowToolStripMenuItem;
 
-            sendToClickHandler = new PrintScreen.SendToMenuItem();
+            sendToMenuItem = new PrintScreen.SendToMenuItem();
             // Hands the menu strip and the Send To item to SendToMenuItem, with OnSendToClick as
             // the handler that supplies the file name to send.
-            sendToClickHandler.Replace(menuStrip1, sendToToolStripMenuItem, new EventHandler(this.OnSendToClick));
+            sendToMenuItem.Replace(menuStrip1, sendToToolStripMenuItem, new EventHandler(this.OnSendToClick));
             
             imageView.ShowFrame(false);
         }
@@ -296,8 +296,7 @@ namespace App.Licensing
                 System.Windows.Forms.IDataObject data = System.Windows.Forms.Clipboard.GetDataObject();
                 if (data.GetDataPresent(System.Windows.Forms.DataFormats.Bitmap))
                 {
-                    Image theImage = (Image)data.GetData(DataFormats.Bitmap, true);
-                    mImg = theImage;
+                    mImg = (Image)data.GetData(DataFormats.Bitmap, true);
                     SetImage(false);
                     Invalidate();
                 }
@@ -326,15 +325,12 @@ namespace App.Licensing
 		private void ImageEditorForm_Paint (object sender,System.Windows.Forms.PaintEventArgs e)
 		{
 		    Graphics g = e.Graphics;
-            g.TranslateTransform(this.AutoScrollPosition.X, (float)this.AutoScrollPosition.Y);
-			
-			// Fixed at 1, so the image is always drawn at its actual pixel size.
-			int anZoom = 1;
+            g.TranslateTransform(this.AutoScrollPosition.X, this.AutoScrollPosition.Y);
 
             // Draw background image
 			if (mImg != null)
 			{
-				g.DrawImage(mImg, new RectangleF((float) imageView.HandleSize, (float) imageView.HandleSize, mImg.Width * anZoom, mImg.Height * anZoom));
+				g.DrawImage(mImg, new RectangleF(imageView.HandleSize, imageView.HandleSize, mImg.Width, mImg.Height));
 			}
 			
 			foreach (Shape shape in Shapes)
@@ -398,7 +394,6 @@ namespace App.Licensing
 
 		private void ImageEditorForm_FormClosing (object sender,System.Windows.Forms.FormClosingEventArgs e)
 		{
-			bool bCancel = IsDirty;
 			e.Cancel = false;
 		}
 
@@ -470,7 +465,7 @@ namespace App.Licensing
             saveFileDialog1.Filter = Program.FileFilter;
             saveFileDialog1.FilterIndex = PrintScreen.Properties.Settings.Default.FileFormat;
             if (msFileName == "")
-                saveFileDialog1.FileName = m_Filename;
+                saveFileDialog1.FileName = m_Caption;
             else
                 saveFileDialog1.FileName = Path.GetFileNameWithoutExtension(msFileName);            
             try
@@ -614,7 +609,7 @@ namespace App.Licensing
             //receive mousebutton down event
             if(e.Button == MouseButtons.Right)
             {
-                if(Capture && !mbGetSST)
+                if(Capture && !mbImageLoaded)
                 {//right click while capturing
                     // Screen coordinates are used because the region is drawn and captured on the
                     // whole screen, not just this form.
@@ -839,7 +834,7 @@ namespace App.Licensing
             StringBuilder buf = new StringBuilder(256);
             NativeMethods.GetWindowText(m_lastWndHWND, buf, buf.Capacity);
             if (buf.ToString() != "")
-                m_Filename = buf.ToString();
+                m_Caption = buf.ToString();
             this.Picture = Program.Context.CaptureWindow(m_lastWndHWND);
         }
 
@@ -848,7 +843,7 @@ namespace App.Licensing
             // Release in capture mode either captures the rubber-banded region or captures the
             // window under the pointer; in every case the mouse capture and the drag and selection
             // flags are reset at the end.
-            if (Capture && !mbGetSST)
+            if (Capture && !mbImageLoaded)
             {
                 Point pt = NativeMethods.GetCursorPosition();
                 if (mbSelecting)
@@ -899,9 +894,7 @@ namespace App.Licensing
             NativeMethods.NativePoint controlPoint = new NativeMethods.NativePoint();
             controlPoint.X = pt.X;
             controlPoint.Y = pt.Y;
-            IntPtr childWindow = NativeMethods.WindowFromPoint(controlPoint);
-            
-            return childWindow;
+            return NativeMethods.WindowFromPoint(controlPoint);
         }
         
         /// <summary>
