@@ -25,8 +25,8 @@ namespace App.Licensing
         /// </summary>
         private bool _MouseIsDown;
         /// <summary>
-        /// Margin in pixels kept between a thumbnail and its cell edge; the literal 20 used for the
-        /// fit tests below is two of these margins.
+        /// Margin in pixels kept between a thumbnail and its cell edge; the fit tests below leave
+        /// two of these margins.
         /// </summary>
         private const int BorderOffset = 10;
         private IContainer components;
@@ -45,17 +45,17 @@ namespace App.Licensing
         private int _rows;
         private int _columns;
         /// <summary>
-        /// Set as a side effect of _Location2Cell: xCell holds the row and yCell the column of the
-        /// last hit-tested cell.
+        /// Set as a side effect of _Location2Cell: the row and the column of the last hit-tested
+        /// cell.
         /// </summary>
-        private int xCell;
-        private int yCell;
+        private int cellRow;
+        private int cellColumn;
         /// <summary>
         /// Row and column of the cell whose preview was last handled; -1 means none, so the next
         /// hilite call always acts.
         /// </summary>
-        private int xOld = -1;
-        private int yOld = -1;
+        private int oldRow = -1;
+        private int oldColumn = -1;
         /// <summary>
         /// Pixel size of one cell, written only by _drawGrid during paint and read by drawing, hit
         /// testing and preview sizing.
@@ -158,7 +158,7 @@ namespace App.Licensing
         /// Context-menu Save forwards to the File menu Save handler, so both act on the same
         /// selection.
         /// </summary>
-        private void CMSaveAll_Click(object sender, EventArgs e)
+        private void CMSave_Click(object sender, EventArgs e)
         {
             this.saveToolStripMenuItem_Click(null, null);
         }
@@ -323,9 +323,7 @@ namespace App.Licensing
         /// </summary>
         private void frmThumb_KeyPress(object sender, KeyPressEventArgs e)
         {
-            string str = e.KeyChar.ToString();
-            string str2 = ((char) Keys.Escape).ToString();
-            if (str == str2)
+            if (e.KeyChar.ToString() == ((char) Keys.Escape).ToString())
             {
                 this.selectedCells.Clear();
                 this.Invalidate();
@@ -367,20 +365,20 @@ namespace App.Licensing
                     // The anchor is the last selected entry, or cell 0 when nothing is selected.
                     // Example: anchor 2 and a click on cell 5 swap to the order 2..5 and select
                     // cells 2, 3, 4 and 5; a click on cell 0 selects 0..2.
-                    int num4 = 0;
+                    int last = 0;
                     if (this.selectedCells.Count > 0)
                     {
-                        num4 = (int) this.selectedCells[this.selectedCells.Count - 1];
+                        last = (int) this.selectedCells[this.selectedCells.Count - 1];
                     }
-                    int num2 = this._Location2Cell(e.Location);
-                    if (num2 > num4)
+                    int first = this._Location2Cell(e.Location);
+                    if (first > last)
                     {
-                        int num3 = num2;
-                        num2 = num4;
-                        num4 = num3;
+                        int swap = first;
+                        first = last;
+                        last = swap;
                     }
                     this.selectedCells.Clear();
-                    for (int i = num2; i <= num4; i++)
+                    for (int i = first; i <= last; i++)
                     {
                         // Cells of a range that lie past the last picture are skipped, so a range
                         // can end in the empty part of the grid.
@@ -392,21 +390,21 @@ namespace App.Licensing
                 }
                 else if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
-                    int num5 = this._Location2Cell(e.Location);
+                    int cell = this._Location2Cell(e.Location);
                     // Returning right after Remove stops the foreach before it could continue over
                     // the changed ArrayList, whose enumerator would throw if it did.
-                    foreach (int num6 in this.selectedCells)
+                    foreach (int selected in this.selectedCells)
                     {
-                        if (num6 == num5)
+                        if (selected == cell)
                         {
-                            this.selectedCells.Remove(num5);
+                            this.selectedCells.Remove(cell);
                             this.Invalidate();
                             return;
                         }
                     }
-                    if (num5 < this.pictList.Count)
+                    if (cell < this.pictList.Count)
                     {
-                        this.selectedCells.Add(num5);
+                        this.selectedCells.Add(cell);
                     }
                 }
                 this.Invalidate();
@@ -473,7 +471,7 @@ namespace App.Licensing
                 }
                 this._rows++;
             }
-            this.xCell = this.yCell = 0;
+            this.cellRow = this.cellColumn = 0;
         }
 
         /// <summary>
@@ -530,17 +528,17 @@ namespace App.Licensing
                             float scaleX = 1f;
                             float scaleY = 1f;
                             float scale = 0f;
-                            int maxWidth = this._cellSize.Width - 20;
-                            int maxHeight = this._cellSize.Height - 20;
+                            int maxWidth = this._cellSize.Width - 2 * BorderOffset;
+                            int maxHeight = this._cellSize.Height - 2 * BorderOffset;
                             bool scaled = false;
                             if (size.Width > maxWidth)
                             {
-                                scaleX = ((float) maxWidth) / ((float) size.Width);
+                                scaleX = ((float) maxWidth) / size.Width;
                                 scaled = true;
                             }
                             if (size.Height > maxHeight)
                             {
-                                scaleY = ((float) maxHeight) / ((float) size.Height);
+                                scaleY = ((float) maxHeight) / size.Height;
                                 scaled = true;
                             }
                             if (scaled)
@@ -601,21 +599,21 @@ namespace App.Licensing
 
         /// <summary>
         /// Tests cells in row-major order and returns the number of the first one that contains the
-        /// client point. On a hit it also leaves the row in xCell, the column in yCell and the
-        /// cell's screen rectangle in _cellRect. On a miss it returns rows times columns and leaves
-        /// xCell equal to _rows and yCell equal to _columns.
+        /// client point. On a hit it also leaves the row in cellRow, the column in cellColumn and
+        /// the cell's screen rectangle in _cellRect. On a miss it returns rows times columns and
+        /// leaves cellRow equal to _rows and cellColumn equal to _columns.
         /// </summary>
         private int _Location2Cell(Point p)
         {
             this._cellRect.Width = this._cellSize.Width;
             this._cellRect.Height = this._cellSize.Height;
             int cellId = 0;
-            for (this.xCell = 0; this.xCell < this._rows; this.xCell++)
+            for (this.cellRow = 0; this.cellRow < this._rows; this.cellRow++)
             {
-                for (this.yCell = 0; this.yCell < this._columns; this.yCell++)
+                for (this.cellColumn = 0; this.cellColumn < this._columns; this.cellColumn++)
                 {
-                    this._cellRect.X = this._cellSize.Width * this.yCell;
-                    this._cellRect.Y = this._cellSize.Height * this.xCell;
+                    this._cellRect.X = this._cellSize.Width * this.cellColumn;
+                    this._cellRect.Y = this._cellSize.Height * this.cellRow;
                     if (this._cellRect.Contains(p))
                     {
                         this._cellRect = this.RectangleToScreen(this._cellRect);
@@ -636,8 +634,7 @@ namespace App.Licensing
             this.previewForm.SetPanelWidth(rect.Width);
             this.previewForm.SetPanelHeight(rect.Height);
             this.previewForm.SetPanelLocation(rect.Location);
-            TransitionEffect effect = TransitionEffect.ExpandCollapse;
-            this.previewForm.ShowAt(this.previewForm.GetPanelLocation().X, this.previewForm.GetPanelLocation().Y, effect);
+            this.previewForm.ShowAt(this.previewForm.GetPanelLocation().X, this.previewForm.GetPanelLocation().Y, TransitionEffect.ExpandCollapse);
         }
 
         /// <summary>
@@ -645,10 +642,9 @@ namespace App.Licensing
         /// </summary>
         private void closePreview()
         {
-            TransitionEffect effect = TransitionEffect.ExpandCollapse;
             if (this.pictList.Count > 0)
             {
-                this.previewForm.HideWith(effect);
+                this.previewForm.HideWith(TransitionEffect.ExpandCollapse);
             }
         }
 
@@ -663,7 +659,7 @@ namespace App.Licensing
         {
             Image image = null;
             int cellId = this._Location2Cell(p);
-            if ((this.xCell != this.xOld) || (this.yCell != this.yOld))
+            if ((this.cellRow != this.oldRow) || (this.cellColumn != this.oldColumn))
             {
                 if (this._MouseIsDown)
                 {
@@ -673,78 +669,78 @@ namespace App.Licensing
                         if (image == null)
                         {
                             this.closePreview();
-                            this.xOld = this.xCell;
-                            this.yOld = this.yCell;
+                            this.oldRow = this.cellRow;
+                            this.oldColumn = this.cellColumn;
                         }
                         else
                         {
                             int width = image.Width;
                             int height = image.Height;
-                            if ((width > (this._cellSize.Width - 20)) || (height > (this._cellSize.Height - 20)))
+                            if ((width > (this._cellSize.Width - 2 * BorderOffset)) || (height > (this._cellSize.Height - 2 * BorderOffset)))
                             {
-                                Point point2 = Point.Empty;
+                                Point cellCentre = Point.Empty;
                                 // Centre of the hit cell in screen coordinates, taken from
                                 // _cellRect as _Location2Cell left it.
-                                point2.X = this._cellRect.X + ((int) (0.5 * this._cellRect.Width));
-                                point2.Y = this._cellRect.Y + ((int) (0.5 * this._cellRect.Height));
-                                Rectangle rectangle2 = Rectangle.Empty;
+                                cellCentre.X = this._cellRect.X + ((int) (0.5 * this._cellRect.Width));
+                                cellCentre.Y = this._cellRect.Y + ((int) (0.5 * this._cellRect.Height));
+                                Rectangle panelRect = Rectangle.Empty;
                                 // The panel is the picture plus 10 pixels on each side. Example: a
                                 // cell centred at (148, 266) and an 800x600 picture give X = 148 -
                                 // 400 - 10 = -262 and Y = -44, both clamped to 0 below, with a
                                 // size of 820x620.
-                                rectangle2.X = (point2.X - ((int) (0.5 * width))) - 10;
-                                rectangle2.Y = (point2.Y - ((int) (0.5 * height))) - 10;
-                                rectangle2.Width = width + 20;
-                                rectangle2.Height = height + 20;
+                                panelRect.X = (cellCentre.X - ((int) (0.5 * width))) - 10;
+                                panelRect.Y = (cellCentre.Y - ((int) (0.5 * height))) - 10;
+                                panelRect.Width = width + 20;
+                                panelRect.Height = height + 20;
                                 Rectangle virtualScreen = SystemInformation.VirtualScreen;
-                                if (rectangle2.X < 0)
+                                if (panelRect.X < 0)
                                 {
-                                    rectangle2.X = 0;
+                                    panelRect.X = 0;
                                 }
-                                if (rectangle2.Y < 0)
+                                if (panelRect.Y < 0)
                                 {
-                                    rectangle2.Y = 0;
+                                    panelRect.Y = 0;
                                 }
                                 // The virtual screen's width and height are used as the right and
                                 // bottom limits. A panel that sticks out is moved back so it ends
                                 // at that limit, or placed at 0 when it is larger than the whole
                                 // screen.
-                                int bottom = virtualScreen.Width;
-                                if (rectangle2.Right > bottom)
+                                int limit = virtualScreen.Width;
+                                if (panelRect.Right > limit)
                                 {
-                                    if ((width + 20) > bottom)
+                                    if ((width + 20) > limit)
                                     {
-                                        rectangle2.X = 0;
+                                        panelRect.X = 0;
                                     }
                                     else
                                     {
-                                        rectangle2.X = bottom - width;
-                                        rectangle2.X -= 20;
+                                        panelRect.X = limit - width;
+                                        panelRect.X -= 20;
                                     }
                                 }
-                                bottom = virtualScreen.Height;
-                                if (rectangle2.Bottom > bottom)
+                                limit = virtualScreen.Height;
+                                if (panelRect.Bottom > limit)
                                 {
-                                    if ((height + 20) > bottom)
+                                    if ((height + 20) > limit)
                                     {
-                                        rectangle2.Y = 0;
+                                        panelRect.Y = 0;
                                     }
                                     else
                                     {
-                                        rectangle2.Y = bottom - height;
-                                        rectangle2.Y -= 20;
+                                        panelRect.Y = limit - height;
+                                        panelRect.Y -= 20;
                                     }
                                 }
                                 this.previewForm.SetBannerImage(image);
                                 this.previewForm.SetCaption((string) this.titleList[cellId]);
-                                this._showPreview(rectangle2);
+                                this._showPreview(panelRect);
                             }
                             else
                             {
                                 this.closePreview();
                             }
-                            this.xOld = this.xCell;
-                            this.yOld = this.yCell;
+                            this.oldRow = this.cellRow;
+                            this.oldColumn = this.cellColumn;
                         }
                     }
                 }
@@ -757,7 +753,7 @@ namespace App.Licensing
         /// </summary>
         private void hiliteOff()
         {
-            this.xOld = this.yOld = -1;
+            this.oldRow = this.oldColumn = -1;
             this._MouseIsDown = false;
         }
 
@@ -1192,7 +1188,7 @@ namespace App.Licensing
             this.contextMenuSave.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
             this.contextMenuSave.Size = new System.Drawing.Size(237, 22);
             this.contextMenuSave.Text = "Save Selected Image(s)";
-            this.contextMenuSave.Click += new System.EventHandler(this.CMSaveAll_Click);
+            this.contextMenuSave.Click += new System.EventHandler(this.CMSave_Click);
             // 
             // toolStripMenuItem1
             // 
