@@ -1,9 +1,8 @@
 /*
  * Holds document and display defaults as Get/Set method pairs over private fields, each field
  * initialized to its default, plus a SpellingOptions type for spelling and grammar switches.
- * Setters store whatever they receive without checks. Accessor names differ from some field names,
- * so the field comments note which pair each field backs. No SpellingOptions instance is created
- * here, so GetSpelling returns null until SetSpelling is called.
+ * Setters store whatever they receive without checks. No SpellingOptions instance is created here,
+ * so GetSpelling returns null until SetSpelling is called.
  */
 using System.Drawing.Design;
 using System.Windows.Forms;
@@ -20,38 +19,38 @@ namespace App.Licensing
         /// <summary>
         /// Backs GetSaveOnClose and SetSaveOnClose; starts true.
         /// </summary>
-        private bool isQuickStart = true;
-        private string introStr = "Welcome to your application!";
+        private bool saveOnClose = true;
+        private string welcomeMessage = "Welcome to your application!";
         /// <summary>
         /// Stays null until SetSpelling assigns an instance.
         /// </summary>
-        private SpellingOptions spellingprophandle;
+        private SpellingOptions spelling;
         /// <summary>
         /// Current step, starting at Step.one, which is 0.
         /// </summary>
-        private Step introSpotVal = Step.one;
+        private Step currentStep = Step.one;
         /// <summary>
         /// Backs GetHistoryLimit and SetHistoryLimit, starting at 10.
         /// </summary>
-        private int tabDepth = 10;
+        private int historyLimit = 10;
         /// <summary>
         /// Backs GetThumbnailCount and SetThumbnailCount, starting at 4.
         /// </summary>
-        private int tabPosition = 4;
+        private int thumbnailCount = 4;
         /// <summary>
         /// Backs GetAutoSave and SetAutoSave, starting false.
         /// </summary>
-        private bool closeUnsaved = false;
+        private bool autoSave = false;
         /// <summary>
         /// 100 by 100 until SetWindowSize replaces it.
         /// </summary>
-        private Size defaultSize = new Size(100, 100);
+        private Size windowSize = new Size(100, 100);
         /// <summary>
         /// Created once per instance as 8-point regular Arial.
         /// </summary>
-        private Font useFont = new Font("Arial", 8, FontStyle.Regular);
+        private Font displayFont = new Font("Arial", 8, FontStyle.Regular);
         private string versionNum = "1.0";
-        private Color useColor  = SystemColors.Control;
+        private Color backColor  = SystemColors.Control;
         private string titleVal;
         #endregion
 
@@ -59,7 +58,7 @@ namespace App.Licensing
 
         public Step GetCurrentStep()
         {
-            return introSpotVal;
+            return currentStep;
         }
 
         /// <summary>
@@ -68,7 +67,7 @@ namespace App.Licensing
         /// </summary>
         public void SetCurrentStep(Step value)
         {
-            introSpotVal = value;
+            currentStep = value;
         }
 
         public string GetTitle()
@@ -83,37 +82,37 @@ namespace App.Licensing
 
         public SpellingOptions GetSpelling()
         {
-            return this.spellingprophandle;
+            return this.spelling;
         }
 
         public void SetSpelling(SpellingOptions value)
         {
-            spellingprophandle = value;
+            spelling = value;
         }
 
         public bool GetSaveOnClose()
         {
-            return isQuickStart;
+            return saveOnClose;
         }
 
         public void SetSaveOnClose(bool value)
         {
-            isQuickStart = value;
+            saveOnClose = value;
         }
 
         public Size GetWindowSize()
         {
-            return defaultSize;
+            return windowSize;
         }
 
         public void SetWindowSize(Size value)
         {
-            defaultSize = value;
+            windowSize = value;
         }
 
         public Font GetDisplayFont()
         {
-            return useFont;
+            return displayFont;
         }
 
         /// <summary>
@@ -121,57 +120,57 @@ namespace App.Licensing
         /// </summary>
         public void SetDisplayFont(Font value)
         {
-            useFont = value;
+            displayFont = value;
         }
 
         public Color GetBackColor()
         {
-            return useColor;
+            return backColor;
         }
 
         public void SetBackColor(Color value)
         {
-            useColor = value;
+            backColor = value;
         }
 
         public string GetWelcomeMessage()
         {
-            return introStr;
+            return welcomeMessage;
         }
 
         public void SetWelcomeMessage(string value)
         {
-            introStr = value;
+            welcomeMessage = value;
         }
 
         public int GetThumbnailCount()
         {
-            return tabPosition;
+            return thumbnailCount;
         }
 
         public void SetThumbnailCount(int value)
         {
-            tabPosition = value;
+            thumbnailCount = value;
         }
 
         public int GetHistoryLimit()
         {
-            return tabDepth;
+            return historyLimit;
         }
 
         public void SetHistoryLimit(int value)
         {
-            tabDepth = value;
+            historyLimit = value;
         }
 
         public bool GetAutoSave()
         {
-            return closeUnsaved;
+            return autoSave;
         }
 
         public void SetAutoSave(bool value)
         {
-            closeUnsaved = value;
+            autoSave = value;
         }
 
         public string GetVersion()
