@@ -14,7 +14,7 @@ using System.Security;
 namespace App.Licensing {
 
 	internal class UpdateStatusFile {
-		Guid installId;
+		Guid jobId;
 		UpdateStatus u;
 		/// <summary>
 		/// Stays open for the object's lifetime, so that save() can rewrite the file without
@@ -38,9 +38,9 @@ namespace App.Licensing {
 			// An identifier that is not a valid GUID falls back to Guid.Empty rather than failing
 			// construction.
 			try {
-				installId = new Guid(u.CurrentBits);
+				jobId = new Guid(u.CurrentBits);
 			} catch (FormatException ) {
-				installId = Guid.Empty;
+				jobId = Guid.Empty;
 			}
 		}
 
@@ -65,10 +65,10 @@ namespace App.Licensing {
 		}
 
 		public Guid Identifier {
-			get {return installId;}
+			get {return jobId;}
 			set {
-				installId = value;
-				u.CurrentBits = installId.ToString();
+				jobId = value;
+				u.CurrentBits = jobId.ToString();
 				save();
 			}
 		}
@@ -140,7 +140,7 @@ namespace App.Licensing {
 	}
 
 	public class ManifestInfo {
-		UpdateManifest mmmm;
+		UpdateManifest manifest;
 		XmlSerializer xs = new XmlSerializer(typeof(UpdateManifest));
 
 		public ManifestInfo(string manifestInfoPath) {
@@ -154,28 +154,28 @@ namespace App.Licensing {
 		}
 
 		public string AvailableVersion {
-			get {return mmmm.Version;}
+			get {return manifest.Version;}
 		}
 
 		public LinkEntry Patch {
-			get {return mmmm.Patch;}
+			get {return manifest.Patch;}
 		}
 
 		public string ReleaseDate {
-			get {return mmmm.ReleaseDate;}
+			get {return manifest.ReleaseDate;}
 		}
 
 		public string Message {
-			get {return mmmm.Message;}
+			get {return manifest.Message;}
 		}
 
 		public string MoreUrl {
-			get {return mmmm.MoreUrl;}
+			get {return manifest.MoreUrl;}
 		}
 
 		void open (string manifestInfoPath) {
 			using (Stream s = new FileStream(manifestInfoPath, FileMode.Open, FileAccess.Read, FileShare.Read)) {
-				mmmm = (UpdateManifest) xs.Deserialize(s);
+				manifest = (UpdateManifest) xs.Deserialize(s);
 			}
 		}
 	}
