@@ -248,7 +248,7 @@ namespace App.Tests
             Assert.False(rectangle.HitTest(new Point(81, 25)));
         }
 
-        // Issue 2: Save writes to the editor's path.
+        // Save writes to the editor's path.
         [Fact]
         public void SaveToAPathWritesAFileThatLoadsBackWithTheSameSize()
         {
